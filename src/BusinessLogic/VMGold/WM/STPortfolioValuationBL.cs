@@ -1,0 +1,68 @@
+using System.Data;
+using Bralerio.AppServices.DataAccess.DALFactory.VMGold.WM;
+using Bralerio.Shared.DataAccess;
+using Bralerio.Shared.Report;
+using Bralerio.Shared.VMGold.WM;
+
+namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
+{
+    /// <summary>
+    /// Supplies stock portfolio valuation data through the report DAL for the
+    /// StockPortfolioValuation type.
+    /// </summary>
+    public class STPortfolioValuationBL
+    {
+        DataLib dataLibrary = null;
+
+        public STPortfolioValuationBL(DataLib dataLib)
+        {
+            dataLibrary = dataLib;
+        }
+
+        private IProcessReportData CreateDALInstance()
+        {
+            IProcessReportData objDALMasterDetail = null;
+            WMOtherAssestsReportDALFactory objDALfactory = null;
+
+            try
+            {
+                objDALfactory = new WMOtherAssestsReportDALFactory(dataLibrary);
+                objDALMasterDetail = objDALfactory.GetWMOtherAssestsDAL(WMREOtherAssets.StockPortfolioValuation);
+            }
+            catch
+            {
+                throw;
+            }
+            return objDALMasterDetail;
+        }
+
+        /// <summary>
+        /// The dataset from the DAL becomes the only MainReport source. Unlike the capital gains
+        /// report, a data member is added even when the dataset is empty.
+        /// </summary>
+        public DataMembers ProcessData(ProcessParameters parameters)
+        {
+            DataMembers objDms = null;
+            DataMember objDm = null;
+            IProcessReportData objCIBLandgains = null;
+            DataSet objDScoupon = null;
+            try
+            {
+                objDms = new DataMembers();
+                objDm = new DataMember();
+                objCIBLandgains = CreateDALInstance();
+                objDScoupon = objCIBLandgains.ProcessReportData(parameters);
+                objDm.DataSource = objDScoupon;
+                objDm.ReportName = "MainReport";
+                objDm.ReportObjectType = ReportObjectType.Table;
+                objDms.Add(objDm);
+                return objDms;
+            }
+            catch
+            {
+                throw;
+            }
+        
+        }
+    }
+}
