@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using Bralerio.Shared.DataAccess;
-using Bralerio.Shared.Transactions;
 
 using DataAccessIDAL=Bralerio.AppServices.DataAccess.IDAL;
 using DataAccessDALFactory = Bralerio.AppServices.DataAccess.DALFactory;

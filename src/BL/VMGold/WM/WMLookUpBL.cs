@@ -1,7 +1,6 @@
 using System.Data;
 using Bralerio.Shared;
 using Bralerio.Shared.DataAccess;
-using Bralerio.Shared.Transactions;
 
 using DataAccessIDAL=Bralerio.AppServices.DataAccess.IDAL;
 using DataAccessDALFactory = Bralerio.AppServices.DataAccess.DALFactory;

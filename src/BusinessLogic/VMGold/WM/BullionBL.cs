@@ -1,7 +1,6 @@
 using System.Data;
 using Bralerio.Shared.DataAccess;
 using Bralerio.Shared.Report;
-using Bralerio.Shared.Transactions;
 using SharedLibrary = Bralerio.Shared.VMGold;
 using DataAccessIDAL = Bralerio.AppServices.DataAccess.IDAL;
 using DataAccessDALFactory = Bralerio.AppServices.DataAccess.DALFactory;

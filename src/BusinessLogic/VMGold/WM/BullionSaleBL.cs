@@ -4,7 +4,6 @@ using DataAccessDALFactory = Bralerio.AppServices.DataAccess.DALFactory;
 using BusinessLayer = Bralerio.AppServices.DataAccess.IDAL.VMGold.WM;
 using System.Data;
 using Bralerio.Shared.Report;
-using Bralerio.Shared.Transactions;
 using SharedLibrary = Bralerio.Shared.VMGold;
 using Bralerio.AppServices.DataAccess.IDAL.VMGold.WM;
 using Bralerio.AppServices.DataAccess.DALFactory.VMGold.WM;

@@ -3,12 +3,8 @@ using System.Data;
 using System.Data.Common;
 using Bralerio.Shared.DataAccess;
 using Bralerio.AppServices.DataAccess.DALFactory.VMGold.WM;
-using Bralerio.AppServices.DataAccess.IDAL.VMGold.DEMaster;
 using Bralerio.AppServices.DataAccess.IDAL.VMGold.WM;
 using Bralerio.Shared.VMGold.WM;
-using Bralerio.Shared.VMGold.WM.CommonLibrary;
-using Bralerio.Shared.VMGold.CommonLibrary;
-using Bralerio.Shared.CommonLibrary.DataAccess;
 using Bralerio.AppServices.DataAccess.IDAL.VMGold.WM.CommonLib;
 using Bralerio.Shared.Report;
 

@@ -3,9 +3,7 @@ using System.Data;
 using Bralerio.Shared.DataAccess;
 using Bralerio.AppServices.DataAccess.DALFactory.VMGold.WM;
 using Bralerio.AppServices.DataAccess.IDAL.VMGold.WM;
-using Bralerio.Shared.CommonLibrary;
 using Bralerio.Shared.VMGold.WM;
-using Bralerio.Shared.VMGold.CommonLibrary;
 
 namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
 {

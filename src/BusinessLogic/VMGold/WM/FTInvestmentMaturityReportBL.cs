@@ -6,7 +6,6 @@ using Bralerio.Shared.Report;
 using System.Data;
 using Bralerio.AppServices.DataAccess.DALFactory.VMGold.WM;
 using Bralerio.AppServices.DataAccess.IDAL.VMGold.WM;
-using Bralerio.Shared.VMGold.CommonLibrary;
 
 namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
 {

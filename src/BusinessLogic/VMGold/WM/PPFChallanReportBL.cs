@@ -11,9 +11,6 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
     using Bralerio.AppServices.DataAccess.IDAL.VMGold.WM;
     using Bralerio.AppServices.DataAccess.DALFactory.VMGold.WM;
     using Bralerio.Shared.DataAccess;
-    using Bralerio.AppServices.BusinessLogic.VMGold.MF.REClient;
-    using Bralerio.AppServices.BusinessLogic.VMGold.MI.REClient;
-    using Bralerio.AppServices.BusinessLogic.VMGold.MI.LookUp;
     using Bralerio.AppServices.BusinessLogic.VMGold;
 
     #endregion

@@ -13,7 +13,6 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
     using Bralerio.AppServices.DataAccess.DALFactory.VMGold.WM;
     using Bralerio.Shared.DataAccess;
     using Bralerio.AppServices.DataAccess;
-    using Bralerio.AppServices.DataAccess.IDAL.VMGold.DEMaster;
 
     #endregion
     #region PPF Duplicate Account BL

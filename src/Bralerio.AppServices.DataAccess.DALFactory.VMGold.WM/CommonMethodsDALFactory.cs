@@ -1,0 +1,25 @@
+using System;
+using Bralerio.Shared.DataAccess;
+using Bralerio.AppServices.DataAccess.IDAL.VMGold.WM;
+using Bralerio.AppServices.DataAccess.IDAL.VMGold.WM.CommonLib;
+
+namespace Bralerio.AppServices.DataAccess.DALFactory.VMGold.WM
+{
+    /// <summary>
+    /// Gives the data access of the scheme calculations.
+    /// </summary>
+    public class CommonMethodsDALFactory
+    {
+        private DataLib dataLibrary = null;
+
+        public CommonMethodsDALFactory(DataLib dataLib)
+        {
+            dataLibrary = dataLib;
+        }
+
+        public ICommonMethodsDAL GetCommonMethodsDAL()
+        {
+            throw new NotSupportedException("The data access of the scheme calculations is not served yet.");
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using Bralerio.Shared.DataAccess;
+using Bralerio.AppServices.DataAccess.IDAL.VMGold.WM;
+
+namespace Bralerio.AppServices.DataAccess.DALFactory.VMGold.WM
+{
+    /// <summary>
+    /// Gives the data access of the fixed-term maturity view.
+    /// </summary>
+    public class FTInvestmentMaturityTableViewDALFactory
+    {
+        private DataLib dataLibrary = null;
+
+        public FTInvestmentMaturityTableViewDALFactory(DataLib dataLib)
+        {
+            dataLibrary = dataLib;
+        }
+
+        public IFTInvestmentMaturityTableViewDAL GetFTInvestmentMaturityTableViewDAL(DataLib dataLib)
+        {
+            throw new NotSupportedException("The data access of the fixed-term maturity view is not served yet.");
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using Bralerio.Shared.DataAccess;
+using Bralerio.AppServices.DataAccess.IDAL.VMGold.WM;
+
+namespace Bralerio.AppServices.DataAccess.DALFactory.VMGold.WM
+{
+    /// <summary>
+    /// Gives the data access of private-equity transactions.
+    /// </summary>
+    public class PrivateEquityTransactionDALFactory
+    {
+        private DataLib dataLibrary = null;
+
+        public PrivateEquityTransactionDALFactory(DataLib dataLib)
+        {
+            dataLibrary = dataLib;
+        }
+
+        public IPrivateEquityTransactionDAL GetMasterDetailDAL()
+        {
+            throw new NotSupportedException("The data access of private-equity transactions is not served yet.");
+        }
+    }
+}

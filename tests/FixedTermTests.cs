@@ -1,0 +1,56 @@
+using System;
+using System.Data;
+using System.Linq;
+using Xunit;
+using Bralerio.Shared.DataAccess;
+using Bralerio.AppServices.BL.VMGold.WM;
+
+namespace Bralerio.AppServices.Tests
+{
+    public class FixedTermTests
+    {
+        [Fact]
+        public void DepositIsSavedReadBackFoundAsDuplicateAndDeleted()
+        {
+            FixedTermBL fixedTerm = new FixedTermBL(new DataLib());
+            DataRow deposit = fixedTerm.GetMasterRow(0);
+            deposit["MembID"] = Database.AddMember("FT1");
+            deposit["InveID"] = 11;
+            deposit["RefeNumb"] = "FT1-001";
+            deposit["Amount"] = 50000m;
+            deposit["InveDate"] = new DateTime(2026, 2, 1);
+            deposit["MatuDate"] = new DateTime(2027, 2, 1);
+            DataSet detail = fixedTerm.GetDetailData(0);
+            DataRow interest = detail.Tables["FixedTermDetail"].NewRow();
+            interest["TranDate"] = new DateTime(2026, 8, 1);
+            interest["TranType"] = "I";
+            interest["Amount"] = 1800m;
+            detail.Tables["FixedTermDetail"].Rows.Add(interest);
+
+            Assert.True(fixedTerm.SaveMasterDetail(deposit, detail));
+
+            object key = deposit["FixeTermID"];
+            DataRow saved = fixedTerm.GetMasterRow(key);
+            Assert.Equal("FT1-001", saved["RefeNumb"]);
+            Assert.Equal(50000m, saved["Amount"]);
+            Assert.Equal(new DateTime(2027, 2, 1), saved["MatuDate"]);
+            DataRow payment = Assert.Single(fixedTerm.GetDetailData(key).Tables["FixedTermDetail"].Rows.Cast<DataRow>());
+            Assert.Equal(1800m, payment["Amount"]);
+            Assert.True(fixedTerm.CheckDuplicate(11, "FT1-001"));
+
+            Assert.True(fixedTerm.DeleteMasterDetail(key));
+            Assert.Equal(DBNull.Value, fixedTerm.GetMasterRow(key)["FixeTermID"]);
+            Assert.Empty(fixedTerm.GetDetailData(key).Tables["FixedTermDetail"].Rows);
+            Assert.False(fixedTerm.CheckDuplicate(11, "FT1-001"));
+        }
+
+        [Fact]
+        public void UnknownKeyIsNotDeletedAndNewReferenceIsNoDuplicate()
+        {
+            FixedTermBL fixedTerm = new FixedTermBL(new DataLib());
+
+            Assert.False(fixedTerm.DeleteMasterDetail(-1));
+            Assert.False(fixedTerm.CheckDuplicate(11, "FT2-NEW"));
+        }
+    }
+}
