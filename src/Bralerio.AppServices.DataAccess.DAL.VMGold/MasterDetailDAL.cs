@@ -101,9 +101,9 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
                     {
                         return false;
                     }
+                    DeleteDetails(transaction, primaryKey);
                     foreach (DetailTable detail in detailTables)
                     {
-                        Execute(transaction, "DELETE FROM " + detail.Name + " WHERE " + key + " = @key", Parameter("key", primaryKey));
                         if (detailData == null || !detailData.Tables.Contains(detail.Name))
                         {
                             continue;
@@ -140,10 +140,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
                 using (NpgsqlConnection connection = dataLibrary.OpenConnection())
                 using (NpgsqlTransaction transaction = connection.BeginTransaction())
                 {
-                    foreach (DetailTable detail in detailTables)
-                    {
-                        Execute(transaction, "DELETE FROM " + detail.Name + " WHERE " + key + " = @key", Parameter("key", primaryKey));
-                    }
+                    DeleteDetails(transaction, primaryKey);
                     deleted = Execute(transaction, "DELETE FROM " + table + " WHERE " + key + " = @key", Parameter("key", primaryKey));
                     transaction.Commit();
                 }
@@ -232,6 +229,14 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
                 }
             }
             return columns;
+        }
+
+        private void DeleteDetails(NpgsqlTransaction transaction, object primaryKey)
+        {
+            foreach (DetailTable detail in detailTables)
+            {
+                Execute(transaction, "DELETE FROM " + detail.Name + " WHERE " + key + " = @key", Parameter("key", primaryKey));
+            }
         }
 
         private static int Execute(NpgsqlTransaction transaction, string sql, params NpgsqlParameter[] parameters)
