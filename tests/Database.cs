@@ -17,5 +17,15 @@ namespace Bralerio.AppServices.Tests
                 return (int)command.ExecuteScalar();
             }
         }
+
+        public static int AddScrip(string fullName)
+        {
+            using (NpgsqlConnection connection = new DataLib().OpenConnection())
+            {
+                NpgsqlCommand command = new NpgsqlCommand("INSERT INTO Scrips (ScriFullName) VALUES (@name) RETURNING ScriID", connection);
+                command.Parameters.AddWithValue("name", fullName);
+                return (int)command.ExecuteScalar();
+            }
+        }
     }
 }

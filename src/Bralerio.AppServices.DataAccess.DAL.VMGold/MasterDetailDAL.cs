@@ -84,6 +84,10 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
             }
         }
 
+        /// <summary>
+        /// Inserts or updates the master row and, when detail data is given, replaces the
+        /// record's detail rows with it, in one transaction.
+        /// </summary>
         public bool SaveMasterDetail(DataRow masterRow, DataSet detailData)
         {
             object primaryKey = masterRow[key];
@@ -101,7 +105,10 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
                     {
                         return false;
                     }
-                    DeleteDetails(transaction, primaryKey);
+                    if (detailData != null)
+                    {
+                        DeleteDetails(transaction, primaryKey);
+                    }
                     foreach (DetailTable detail in detailTables)
                     {
                         if (detailData == null || !detailData.Tables.Contains(detail.Name))
@@ -127,6 +134,9 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
             }
         }
 
+        /// <summary>
+        /// Saves the master row alone; the record's detail rows stay as they are.
+        /// </summary>
         public bool SaveMaster(DataRow masterRow)
         {
             return SaveMasterDetail(masterRow, null);
@@ -153,7 +163,14 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
         }
 
         /// <summary>
-        /// True when no other record of the kind holds the row's identifying number.
+        /// Whether ValidateMasterDetail answers the opposite question: true when another record
+        /// already holds the row's identifying number.
+        /// </summary>
+        public bool ValidateFindsDuplicate { get; set; }
+
+        /// <summary>
+        /// True when no other record of the kind holds the row's identifying number, or, when
+        /// <see cref="ValidateFindsDuplicate" /> is set, when another record does.
         /// </summary>
         public bool ValidateMasterDetail(DataRow masterRow)
         {
@@ -164,7 +181,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
                 {
                     sql += " AND " + key + " <> @key";
                 }
-                return Convert.ToInt64(dataLibrary.ExecuteScalar(sql, Parameter("number", masterRow[identifyingColumn]), Parameter("key", masterRow[key]))) == 0;
+                return Convert.ToInt64(dataLibrary.ExecuteScalar(sql, Parameter("number", masterRow[identifyingColumn]), Parameter("key", masterRow[key]))) == 0 != ValidateFindsDuplicate;
             }
             catch
             {

@@ -27,6 +27,22 @@ namespace Bralerio.AppServices.DataAccess.DALFactory.VMGold.WM
             {
                 case WMDEMasterDetail.FIXEDTERM:
                     return new MasterDetailDAL(dataLibrary, "FixedTerm", "FixeTermID", "RefeNumb", new DetailTable("FixedTermDetail", "FixeTermDetaID"));
+                case WMDEMasterDetail.PPFACCOUNT:
+                    return new MasterDetailDAL(dataLibrary, "PPFAccount", "PPFAccoID", "AccoNumb");
+                case WMDEMasterDetail.PPF_ACCOUNT:
+                    return new MasterDetailDAL(dataLibrary, "PPFAccount", "PPFAccoID", "AccoNumb") { ValidateFindsDuplicate = true };
+                case WMDEMasterDetail.PPF_TRANSACTION:
+                    return new MasterDetailDAL(dataLibrary, "PPFTransaction", "PPFTranID", "RefeNumb", new DetailTable("PPFTransactionDetail", "PPFTranDetaID"));
+                case WMDEMasterDetail.NLPOLICY:
+                    return new MasterDetailDAL(dataLibrary, "NLPolicy", "NLPoliID", "PoliNumb", new DetailTable("NLPolicyDetail", "NLPoliDetaID"));
+                case WMDEMasterDetail.STOCKSTRANSACTIONDETAILS:
+                    return new MasterDetailDAL(dataLibrary, "StockTransaction", "TranID", "ContNumb");
+                case WMDEMasterDetail.BULLION:
+                    return new MasterDetailDAL(dataLibrary, "Bullion", "BullID", "BillNumb");
+                case WMDEMasterDetail.BULLION_SALE:
+                    return new MasterDetailDAL(dataLibrary, "BullionSale", "BullSaleID", "BillNumb");
+                case WMDEMasterDetail.OT_InvestmentScheme_LongNL:
+                    return new MasterDetailDAL(dataLibrary, "InvestmentScheme", "ScheCode", "ScheName", new DetailTable("InvestmentSchemeRate", "ScheRateID"));
                 default:
                     throw new NotSupportedException("The record kind " + kind + " is not served yet.");
             }
@@ -37,7 +53,15 @@ namespace Bralerio.AppServices.DataAccess.DALFactory.VMGold.WM
         /// </summary>
         public IDEMasterDAL GetOTDEMasterDAL(WMDEMaster kind)
         {
-            throw new NotSupportedException("The record kind " + kind + " is not served yet.");
+            switch (kind)
+            {
+                case WMDEMaster.OT_DEMatAcc_TNSRet:
+                    return new MasterDetailDAL(dataLibrary, "DematAccount", "DemaAccoID", "DemaAccoNumb");
+                case WMDEMaster.ULIP:
+                    return new MasterDetailDAL(dataLibrary, "Ulip", "PoliKey", "PoliNumb", new DetailTable("UlipFund", "FundID"));
+                default:
+                    throw new NotSupportedException("The record kind " + kind + " is not served yet.");
+            }
         }
     }
 }

@@ -1,0 +1,52 @@
+using System;
+using System.Data;
+using Xunit;
+using Bralerio.Shared.DataAccess;
+using Bralerio.AppServices.BusinessLogic.VMGold.WM;
+
+namespace Bralerio.AppServices.Tests
+{
+    public class BullionTests
+    {
+        private static void Fill(DataRow bill, string number, decimal quantity, decimal rate)
+        {
+            bill["MembID"] = Database.AddMember("Bullion " + number);
+            bill["Metal"] = "G";
+            bill["BillNumb"] = number;
+            bill["Quantity"] = quantity;
+            bill["Rate"] = rate;
+            bill["Amount"] = quantity * rate;
+        }
+
+        [Fact]
+        public void PurchaseIsSavedReadBackAndDeleted()
+        {
+            BullionBL purchases = new BullionBL(new DataLib());
+            DataRow purchase = purchases.GetMasterRow(0);
+            Fill(purchase, "BP-J8", 100m, 7200m);
+            purchase["PurcDate"] = new DateTime(2026, 5, 2);
+
+            Assert.True(purchases.SaveMasterDetail(purchase, purchases.GetDetailData(0)));
+
+            object key = purchase["BullID"];
+            Assert.Equal(720000m, purchases.GetMasterRow(key)["Amount"]);
+            Assert.True(purchases.DeleteMasterDetail(key));
+            Assert.Equal(DBNull.Value, purchases.GetMasterRow(key)["BullID"]);
+        }
+
+        [Fact]
+        public void SaleIsSavedAndReadBack()
+        {
+            BullionSaleBL sales = new BullionSaleBL(new DataLib());
+            DataRow sale = sales.GetMasterRow(0);
+            Fill(sale, "BS-J9", 40m, 7600m);
+            sale["SaleDate"] = new DateTime(2026, 9, 14);
+
+            Assert.True(sales.SaveMasterDetail(sale, sales.GetDetailData(0)));
+
+            DataRow saved = sales.GetMasterRow(sale["BullSaleID"]);
+            Assert.Equal("BS-J9", saved["BillNumb"]);
+            Assert.Equal(304000m, saved["Amount"]);
+        }
+    }
+}
