@@ -2,18 +2,13 @@
 // reads it back, asks CheckDuplicate and prints what came back. Run: scripts/with-db dotnet run --project example
 using System;
 using System.Data;
-using Npgsql;
 using Bralerio.Shared.DataAccess;
 using Bralerio.AppServices.BL.VMGold.WM;
 
 DataLib dataLib = new DataLib();
 
 // Members are kept by another part of the program; the example adds one with plain SQL.
-int membID;
-using (NpgsqlConnection connection = dataLib.OpenConnection())
-{
-    membID = (int)new NpgsqlCommand("INSERT INTO Members (ShorName, FullName) VALUES ('ARAO', 'Asha Rao') RETURNING MembID", connection).ExecuteScalar();
-}
+int membID = (int)dataLib.ExecuteScalar("INSERT INTO Members (ShorName, FullName) VALUES ('ARAO', 'Asha Rao') RETURNING MembID");
 
 FixedTermBL fixedTerm = new FixedTermBL(dataLib);
 DataRow deposit = fixedTerm.GetMasterRow(0);

@@ -10,22 +10,12 @@ namespace Bralerio.AppServices.Tests
     {
         public static int AddMember(string shortName)
         {
-            using (NpgsqlConnection connection = new DataLib().OpenConnection())
-            {
-                NpgsqlCommand command = new NpgsqlCommand("INSERT INTO Members (ShorName, FullName) VALUES (@name, @name) RETURNING MembID", connection);
-                command.Parameters.AddWithValue("name", shortName);
-                return (int)command.ExecuteScalar();
-            }
+            return (int)new DataLib().ExecuteScalar("INSERT INTO Members (ShorName, FullName) VALUES (@name, @name) RETURNING MembID", new NpgsqlParameter("name", shortName));
         }
 
         public static int AddScrip(string fullName)
         {
-            using (NpgsqlConnection connection = new DataLib().OpenConnection())
-            {
-                NpgsqlCommand command = new NpgsqlCommand("INSERT INTO Scrips (ScriFullName) VALUES (@name) RETURNING ScriID", connection);
-                command.Parameters.AddWithValue("name", fullName);
-                return (int)command.ExecuteScalar();
-            }
+            return (int)new DataLib().ExecuteScalar("INSERT INTO Scrips (ScriFullName) VALUES (@name) RETURNING ScriID", new NpgsqlParameter("name", fullName));
         }
     }
 }

@@ -107,22 +107,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
                     }
                     if (detailData != null)
                     {
-                        DeleteDetails(transaction, primaryKey);
-                    }
-                    foreach (DetailTable detail in detailTables)
-                    {
-                        if (detailData == null || !detailData.Tables.Contains(detail.Name))
-                        {
-                            continue;
-                        }
-                        foreach (DataRow detailRow in detailData.Tables[detail.Name].Rows)
-                        {
-                            if (detailRow.RowState != DataRowState.Deleted)
-                            {
-                                detailRow[key] = primaryKey;
-                                detailRow[detail.Key] = Insert(transaction, detail.Name, detail.Key, detailRow);
-                            }
-                        }
+                        ReplaceDetails(transaction, primaryKey, detailData);
                     }
                     transaction.Commit();
                     return true;
@@ -246,6 +231,30 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
                 }
             }
             return columns;
+        }
+
+        /// <summary>
+        /// Deletes the record's detail rows and inserts the given ones that are not deleted,
+        /// writing their new keys back.
+        /// </summary>
+        private void ReplaceDetails(NpgsqlTransaction transaction, object primaryKey, DataSet detailData)
+        {
+            DeleteDetails(transaction, primaryKey);
+            foreach (DetailTable detail in detailTables)
+            {
+                if (!detailData.Tables.Contains(detail.Name))
+                {
+                    continue;
+                }
+                foreach (DataRow detailRow in detailData.Tables[detail.Name].Rows)
+                {
+                    if (detailRow.RowState != DataRowState.Deleted)
+                    {
+                        detailRow[key] = primaryKey;
+                        detailRow[detail.Key] = Insert(transaction, detail.Name, detail.Key, detailRow);
+                    }
+                }
+            }
         }
 
         private void DeleteDetails(NpgsqlTransaction transaction, object primaryKey)

@@ -28,9 +28,8 @@ namespace Bralerio.AppServices.DataAccess.DALFactory.VMGold.WM
                 case WMDEMasterDetail.FIXEDTERM:
                     return new MasterDetailDAL(dataLibrary, "FixedTerm", "FixeTermID", "RefeNumb", new DetailTable("FixedTermDetail", "FixeTermDetaID"));
                 case WMDEMasterDetail.PPFACCOUNT:
-                    return new MasterDetailDAL(dataLibrary, "PPFAccount", "PPFAccoID", "AccoNumb");
                 case WMDEMasterDetail.PPF_ACCOUNT:
-                    return new MasterDetailDAL(dataLibrary, "PPFAccount", "PPFAccoID", "AccoNumb") { ValidateFindsDuplicate = true };
+                    return new MasterDetailDAL(dataLibrary, "PPFAccount", "PPFAccoID", "AccoNumb") { ValidateFindsDuplicate = kind == WMDEMasterDetail.PPF_ACCOUNT };
                 case WMDEMasterDetail.PPF_TRANSACTION:
                     return new MasterDetailDAL(dataLibrary, "PPFTransaction", "PPFTranID", "RefeNumb", new DetailTable("PPFTransactionDetail", "PPFTranDetaID"));
                 case WMDEMasterDetail.NLPOLICY:
