@@ -209,3 +209,16 @@ CREATE TABLE PrivateEquityDetail (
     Units numeric(18,4),
     Amount numeric(18,2) NOT NULL
 );
+
+-- The rate row of a scheme in force on a date: the one of the latest EffeDate on or before it (none
+-- before the scheme's first rate).
+CREATE FUNCTION SchemeRate(scheCode int, onDate timestamp) RETURNS SETOF InvestmentSchemeRate AS $$
+    SELECT * FROM InvestmentSchemeRate WHERE ScheCode = $1 AND EffeDate <= $2 ORDER BY EffeDate DESC LIMIT 1
+$$ LANGUAGE sql STABLE;
+
+-- What an amount grows to from fromDate to toDate at a yearly rate in per cent, compounded every
+-- compFreq (M, Q, H or Y; yearly where none is given), for the years of 365 days in between.
+CREATE FUNCTION MaturityAmount(amount numeric, rate numeric, compFreq char, fromDate timestamp, toDate timestamp) RETURNS numeric AS $$
+    SELECT ROUND(amount * POWER(1 + rate / 100 / periods, periods * (toDate::date - fromDate::date) / 365.0), 2)
+    FROM (SELECT CASE compFreq WHEN 'M' THEN 12 WHEN 'Q' THEN 4 WHEN 'H' THEN 2 ELSE 1 END AS periods) frequency
+$$ LANGUAGE sql IMMUTABLE;

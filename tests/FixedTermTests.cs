@@ -9,6 +9,21 @@ namespace Bralerio.AppServices.Tests
 {
     public class FixedTermTests
     {
+        internal static DataRow SaveDeposit(int member, int investment, string reference, decimal amount, decimal rate, DateTime invested, DateTime matures)
+        {
+            FixedTermBL fixedTerm = new FixedTermBL(new DataLib());
+            DataRow deposit = fixedTerm.GetMasterRow(0);
+            deposit["MembID"] = member;
+            deposit["InveID"] = investment;
+            deposit["RefeNumb"] = reference;
+            deposit["Amount"] = amount;
+            deposit["InteRate"] = rate;
+            deposit["InveDate"] = invested;
+            deposit["MatuDate"] = matures;
+            Assert.True(fixedTerm.SaveMasterDetail(deposit, null));
+            return deposit;
+        }
+
         [Fact]
         public void DepositIsSavedReadBackFoundAsDuplicateAndDeleted()
         {

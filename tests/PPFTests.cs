@@ -33,7 +33,7 @@ namespace Bralerio.AppServices.Tests
             return deposit;
         }
 
-        private static void AddInstrument(DataSet detail, string number, decimal amount)
+        internal static void AddInstrument(DataSet detail, string number, decimal amount)
         {
             DataRow cheque = detail.Tables["PPFTransactionDetail"].NewRow();
             cheque["PaymMode"] = "Q";

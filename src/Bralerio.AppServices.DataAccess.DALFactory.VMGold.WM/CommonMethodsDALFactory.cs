@@ -1,6 +1,5 @@
-using System;
 using Bralerio.Shared.DataAccess;
-using Bralerio.AppServices.DataAccess.IDAL.VMGold.WM;
+using Bralerio.AppServices.DataAccess.DAL.VMGold;
 using Bralerio.AppServices.DataAccess.IDAL.VMGold.WM.CommonLib;
 
 namespace Bralerio.AppServices.DataAccess.DALFactory.VMGold.WM
@@ -19,7 +18,7 @@ namespace Bralerio.AppServices.DataAccess.DALFactory.VMGold.WM
 
         public ICommonMethodsDAL GetCommonMethodsDAL()
         {
-            throw new NotSupportedException("The data access of the scheme calculations is not served yet.");
+            return new InvestmentSchemeDAL(dataLibrary);
         }
     }
 }

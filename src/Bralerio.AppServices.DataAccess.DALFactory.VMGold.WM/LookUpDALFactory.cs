@@ -1,6 +1,6 @@
-using System;
 using Bralerio.Shared.DataAccess;
 using Bralerio.AppServices.DataAccess.IDAL.VMGold.WM;
+using Bralerio.AppServices.DataAccess.DAL.VMGold;
 
 namespace Bralerio.AppServices.DataAccess.DALFactory.VMGold.WM
 {
@@ -11,7 +11,7 @@ namespace Bralerio.AppServices.DataAccess.DALFactory.VMGold.WM
     {
         public ILookUpDAL GetLookUpDAL(DataLib dataLib)
         {
-            throw new NotSupportedException("The data access of the common look-ups is not served yet.");
+            return new LookUpDAL(dataLib);
         }
     }
 }

@@ -1,6 +1,6 @@
-using System;
 using Bralerio.Shared.DataAccess;
 using Bralerio.AppServices.DataAccess.IDAL.VMGold.WM;
+using Bralerio.AppServices.DataAccess.DAL.VMGold;
 
 namespace Bralerio.AppServices.DataAccess.DALFactory.VMGold.WM
 {
@@ -30,9 +30,12 @@ namespace Bralerio.AppServices.DataAccess.DALFactory.VMGold.WM
             dataLibrary = dataLib;
         }
 
+        /// <summary>
+        /// Returns the portfolio and details data access of the kind.
+        /// </summary>
         public INLDAL GetOTDEMasterDAL(DALFactoryClassList kind)
         {
-            throw new NotSupportedException("The data kind " + kind + " is not served yet.");
+            return new NLDAL(dataLibrary, kind);
         }
     }
 }

@@ -1,7 +1,7 @@
-using System;
 using Bralerio.Shared.DataAccess;
 using Bralerio.Shared.VMGold.WM;
 using Bralerio.AppServices.DataAccess.IDAL.VMGold.WM;
+using Bralerio.AppServices.DataAccess.DAL.VMGold;
 
 namespace Bralerio.AppServices.DataAccess.DALFactory
 {
@@ -12,7 +12,7 @@ namespace Bralerio.AppServices.DataAccess.DALFactory
     {
         public static ITableSummaryViewDAL GetDAL(TableSummaryViewFormType formType, DataLib dataLib)
         {
-            throw new NotSupportedException("The data access of the table summary views of " + formType + " is not served yet.");
+            return new TableSummaryViewDAL(dataLib);
         }
     }
 }

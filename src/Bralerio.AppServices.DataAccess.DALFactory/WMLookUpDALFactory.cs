@@ -1,7 +1,7 @@
-using System;
 using Bralerio.Shared.DataAccess;
 using Bralerio.Shared.VMGold.WM;
 using Bralerio.AppServices.DataAccess.IDAL.VMGold.WM;
+using Bralerio.AppServices.DataAccess.DAL.VMGold;
 
 namespace Bralerio.AppServices.DataAccess.DALFactory
 {
@@ -12,7 +12,7 @@ namespace Bralerio.AppServices.DataAccess.DALFactory
     {
         public static IWMLookUpDAL GetDAL(TableSummaryViewFormType formType, DataLib dataLib)
         {
-            throw new NotSupportedException("The data access of the WM look-ups of " + formType + " is not served yet.");
+            return new LookUpDAL(dataLib);
         }
     }
 }

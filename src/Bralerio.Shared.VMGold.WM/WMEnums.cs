@@ -49,6 +49,9 @@ namespace Bralerio.Shared.VMGold.WM
     /// </summary>
     public enum CommonLookUpType
     {
+        Member,
+        Group,
+        Scrip
     }
 
     /// <summary>
@@ -56,6 +59,8 @@ namespace Bralerio.Shared.VMGold.WM
     /// </summary>
     public enum WMLookUpType
     {
+        InvestmentScheme,
+        DematAccount
     }
 
     /// <summary>

@@ -50,7 +50,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
         }
 
         /// <summary>
-        /// This method always returns null.
+        /// Returns the ledger details, as GetSTLedgerDetailsData does.
         /// </summary>
         public DataSet GetDetailsData(ProcessParameters parameters)
         {
@@ -59,7 +59,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
             try
             {
                 objDms = new DataMembers();
-                return null;
+                return GetSTLedgerDetailsData(parameters);
             }
             catch
             {

@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using Npgsql;
+using Bralerio.Shared.Report;
+
+namespace Bralerio.AppServices.DataAccess.DAL.VMGold
+{
+    /// <summary>
+    /// The filter parameters of the report, portfolio and details queries. A query filters by a
+    /// column only when a parameter of the column's name is given: a name that is not given goes
+    /// in as NULL, which its clause reads as "any".
+    /// </summary>
+    internal static class QueryParameters
+    {
+        /// <summary>
+        /// The clauses that keep the rows of the member MembID and of the group GrouID, on the
+        /// Members table aliased m.
+        /// </summary>
+        public static readonly string MemberFilter = Filter("m.MembID", "MembID") + " AND " + Filter("m.GrouID", "GrouID");
+
+        /// <summary>
+        /// The clause that keeps the rows whose column equals the parameter of that name.
+        /// </summary>
+        public static string Filter(string column, string name)
+        {
+            return "(" + column + " = @" + name + " OR @" + name + " IS NULL)";
+        }
+
+        /// <summary>
+        /// The clause that keeps the rows whose date column lies between StartDate and EndDate.
+        /// </summary>
+        public static string DateFilter(string column)
+        {
+            return "(" + column + " >= @StartDate OR @StartDate IS NULL) AND (" + column + " <= @EndDate OR @EndDate IS NULL)";
+        }
+
+        /// <summary>
+        /// Returns a parameter of each name with the value given under it, or NULL.
+        /// </summary>
+        public static NpgsqlParameter[] From(ProcessParameters parameters, params string[] names)
+        {
+            List<NpgsqlParameter> values = new List<NpgsqlParameter>();
+            foreach (string name in names)
+            {
+                object value = parameters != null && parameters.Contains(name) ? parameters[name].Value : null;
+                values.Add(new NpgsqlParameter(name, value ?? DBNull.Value));
+            }
+            return values.ToArray();
+        }
+    }
+}

@@ -1,0 +1,64 @@
+using System;
+using System.Data;
+using System.Linq;
+using Xunit;
+using Bralerio.Shared;
+using Bralerio.Shared.DataAccess;
+using Bralerio.Shared.VMGold.WM;
+using Bralerio.AppServices.BL.VMGold.WM;
+using Bralerio.AppServices.BusinessLogic;
+using Bralerio.AppServices.BusinessLogic.VMGold.WM;
+
+namespace Bralerio.AppServices.Tests
+{
+    public class LookUpTests
+    {
+        private static DBParameters Filter(string name, object value)
+        {
+            DBParameters parameters = new DBParameters();
+            parameters.Add(name, value);
+            return parameters;
+        }
+
+        [Fact]
+        public void CommonLookUpsListTheRowsAndFilterByTheColumnNamed()
+        {
+            LookUpBL lookUps = new LookUpBL(new DataLib());
+            int group = Database.AddGroup("Look-up J13");
+            int member = Database.AddMember("Look-up J13", group);
+            int scrip = Database.AddScrip("Scrip J13");
+
+            Assert.Contains(member, lookUps.GetLookUp(CommonLookUpType.Member).Rows.Cast<DataRow>().Select(row => row["MembID"]));
+            Assert.Contains(scrip, lookUps.GetLookUp(CommonLookUpType.Scrip).Rows.Cast<DataRow>().Select(row => row["ScriID"]));
+            Assert.Equal(member, Assert.Single(lookUps.GetLookUp(CommonLookUpType.Member, Filter("GrouID", group)).Rows.Cast<DataRow>())["MembID"]);
+            Assert.Equal("Look-up J13", Assert.Single(lookUps.GetLookUp(CommonLookUpType.Group, Filter("GrouID", group)).Rows.Cast<DataRow>())["GrouName"]);
+            Assert.Throws<ArgumentException>(() => lookUps.GetLookUp(CommonLookUpType.Scrip, Filter("ScriFullName; DROP TABLE Scrips", "x")));
+        }
+
+        [Fact]
+        public void WMLookUpsGiveAMembersDematAccountsSchemesAndTheFormsMembers()
+        {
+            WMLookUpBL lookUps = new WMLookUpBL(new DataLib());
+            object account = StockTests.SaveDematAccount("IN300-J14");
+            object member = new DematAccountBL(new DataLib()).GetMasterRow(account)["MembID"];
+            int scheme = SchemeTests.SaveScheme("Scheme J14", "Y");
+
+            Assert.Equal("IN300-J14", Assert.Single(lookUps.GetLookUp(WMLookUpType.DematAccount, Filter("MembID", member)).Rows.Cast<DataRow>())["DemaAccoNumb"]);
+            Assert.Contains(scheme, lookUps.GetLookUp(WMLookUpType.InvestmentScheme).Rows.Cast<DataRow>().Select(row => row["ScheCode"]));
+            Assert.Contains(member, lookUps.GetLookUp(TableSummaryViewFormType.WMDataTransaction).Rows.Cast<DataRow>().Select(row => row["MembID"]));
+        }
+
+        [Fact]
+        public void SummaryViewListsEachSavedRecordOfTheMemberGiven()
+        {
+            TableSummaryViewBL summary = new TableSummaryViewBL(new DataLib());
+            int member = Database.AddMember("Summary J15");
+            object deposit = FixedTermTests.SaveDeposit(member, 900001, "SV-J15", 5000m, 7m, new DateTime(2026, 3, 1), new DateTime(2027, 3, 1))["FixeTermID"];
+            object policy = PolicyTests.SavePolicy("SV-NL-J15")["NLPoliID"];
+
+            DataRow record = Assert.Single(summary.GetTableSummaryViewData(member).Rows.Cast<DataRow>());
+            Assert.Equal(("FIXEDTERM", deposit, "SV-J15"), (record["RecoKind"], record["RecoID"], record["RecoNumb"]));
+            Assert.Contains(("NLPOLICY", policy), summary.GetTableSummaryViewData(null).Rows.Cast<DataRow>().Select(row => (row["RecoKind"], row["RecoID"])));
+        }
+    }
+}
