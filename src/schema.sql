@@ -9,11 +9,18 @@ CREATE TABLE Groups (
     GrouName varchar(100) NOT NULL
 );
 
+-- MembInde is the member's index number, by which reports order members; then the member's
+-- telephones, contact address and business e-mail.
 CREATE TABLE Members (
     MembID serial PRIMARY KEY,
     GrouID int REFERENCES Groups,
     ShorName varchar(50) NOT NULL,
-    FullName varchar(100)
+    FullName varchar(100),
+    MembInde varchar(20),
+    landLine varchar(20),
+    Mobile varchar(20),
+    ConsAddr varchar(200),
+    BusiEmai varchar(100)
 );
 
 -- A fixed-term deposit. ScheType 2, or InveScheType 'R' where ScheType is not set, marks a

@@ -8,6 +8,21 @@ namespace Bralerio.AppServices.Tests
 {
     public class BullionTests
     {
+        internal static void SaveBill(int member, bool sale, string number, DateTime date, decimal quantity, decimal rate)
+        {
+            BullionBL purchases = new BullionBL(new DataLib());
+            BullionSaleBL sales = new BullionSaleBL(new DataLib());
+            DataRow bill = sale ? sales.GetMasterRow(0) : purchases.GetMasterRow(0);
+            bill["MembID"] = member;
+            bill["Metal"] = "S";
+            bill["BillNumb"] = number;
+            bill[sale ? "SaleDate" : "PurcDate"] = date;
+            bill["Quantity"] = quantity;
+            bill["Rate"] = rate;
+            bill["Amount"] = quantity * rate;
+            Assert.True(sale ? sales.SaveMasterDetail(bill, null) : purchases.SaveMasterDetail(bill, null));
+        }
+
         private static void Fill(DataRow bill, string number, decimal quantity, decimal rate)
         {
             bill["MembID"] = Database.AddMember("Bullion " + number);

@@ -54,24 +54,10 @@ namespace Bralerio.AppServices.Tests
         public void BullionHoldingIsBoughtLessSoldAtTheLatestRate()
         {
             BullionBL purchases = new BullionBL(new DataLib());
-            BullionSaleBL sales = new BullionSaleBL(new DataLib());
             int member = Database.AddMember("Portfolio bullion");
-            foreach ((DataRow bill, DateTime date, decimal quantity, decimal rate) in new[]
-            {
-                (purchases.GetMasterRow(0), new DateTime(2031, 1, 10), 100m, 80m),
-                (purchases.GetMasterRow(0), new DateTime(2031, 2, 10), 50m, 90m),
-                (sales.GetMasterRow(0), new DateTime(2031, 3, 10), 30m, 95m)
-            })
-            {
-                bill["MembID"] = member;
-                bill["Metal"] = "S";
-                bill["BillNumb"] = "PF-BU-" + quantity;
-                bill[bill.Table.Columns.Contains("PurcDate") ? "PurcDate" : "SaleDate"] = date;
-                bill["Quantity"] = quantity;
-                bill["Rate"] = rate;
-                bill["Amount"] = quantity * rate;
-                Assert.True(bill.Table.Columns.Contains("PurcDate") ? purchases.SaveMasterDetail(bill, null) : sales.SaveMasterDetail(bill, null));
-            }
+            BullionTests.SaveBill(member, false, "PF-BU-1", new DateTime(2031, 1, 10), 100m, 80m);
+            BullionTests.SaveBill(member, false, "PF-BU-2", new DateTime(2031, 2, 10), 50m, 90m);
+            BullionTests.SaveBill(member, true, "PF-BU-3", new DateTime(2031, 3, 10), 30m, 95m);
 
             DataRow holding = Assert.Single(purchases.GetPortfolioData(Database.Parameters(("MembID", member))).Rows.Cast<DataRow>());
             Assert.Equal(120m, holding["Quantity"]);

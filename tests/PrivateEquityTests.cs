@@ -9,7 +9,7 @@ namespace Bralerio.AppServices.Tests
 {
     public class PrivateEquityTests
     {
-        private static object SaveHolding(PrivateEquityTransactionBL equity, string company)
+        internal static object SaveHolding(PrivateEquityTransactionBL equity, string company)
         {
             DataRow holding = equity.GetMasterRow(0);
             holding["MembID"] = Database.AddMember("PE " + company);
@@ -19,7 +19,7 @@ namespace Bralerio.AppServices.Tests
             return holding["PrivEquiID"];
         }
 
-        private static object SaveTransaction(PrivateEquityTransactionBL equity, object holding, decimal amount)
+        internal static object SaveTransaction(PrivateEquityTransactionBL equity, object holding, decimal amount)
         {
             DataRow investment = equity.GetDetailData(holding).Tables["PrivateEquityDetail"].NewRow();
             investment["PrivEquiID"] = holding;

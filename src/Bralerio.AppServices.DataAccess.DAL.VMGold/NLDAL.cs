@@ -135,9 +135,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
                 case DALFactoryClassList.STLRDetails:
                     return new[] { ("STLRDetails", "SELECT t.TranID, d.DemaAccoID, d.DemaAccoNumb, m.MembID, m.FullName, s.ScriID, s.ScriFullName, t.ContNumb, t.TranType, t.TranDate,"
                         + " t.Units, t.Amount, COALESCE(t.STT, 0) AS STT, COALESCE(t.Brokerage, 0) AS Brokerage"
-                        + " FROM StockTransaction t JOIN DematAccount d ON d.DemaAccoID = t.DemaAccoID JOIN Members m ON m.MembID = d.MembID JOIN Scrips s ON s.ScriID = t.ScriID"
-                        + " WHERE " + QueryParameters.MemberFilter + " AND " + QueryParameters.Filter("d.DemaAccoID", "DemaAccoID") + " AND " + QueryParameters.Filter("s.ScriID", "ScriID")
-                        + " AND " + QueryParameters.DateFilter("t.TranDate") + " ORDER BY d.DemaAccoNumb, s.ScriFullName, t.TranDate, t.TranID") };
+                        + WMOtherAssetsReportDAL.StockTransactions + " AND " + QueryParameters.DateFilter("t.TranDate") + " ORDER BY d.DemaAccoNumb, s.ScriFullName, t.TranDate, t.TranID") };
                 case DALFactoryClassList.ULIP:
                     return new[] { ("Ulip", "SELECT u.PoliKey, m.FullName, f.FundID, f.FundName, f.Units, f.NAV, f.NavDate, ROUND(f.Units * f.NAV, 2) AS FundValue, u.PremiumPaid"
                         + " FROM Ulip u JOIN UlipFund f ON f.PoliKey = u.PoliKey JOIN Members m ON m.MembID = u.MembID"

@@ -19,11 +19,12 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
         public static readonly string MemberFilter = Filter("m.MembID", "MembID") + " AND " + Filter("m.GrouID", "GrouID");
 
         /// <summary>
-        /// The clause that keeps the rows whose column equals the parameter of that name.
+        /// The clause that keeps the rows whose column equals the parameter of that name, or
+        /// compares to it as the comparison given.
         /// </summary>
-        public static string Filter(string column, string name)
+        public static string Filter(string column, string name, string comparison = "=")
         {
-            return "(" + column + " = @" + name + " OR @" + name + " IS NULL)";
+            return "(" + column + " " + comparison + " @" + name + " OR @" + name + " IS NULL)";
         }
 
         /// <summary>
@@ -31,7 +32,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
         /// </summary>
         public static string DateFilter(string column)
         {
-            return "(" + column + " >= @StartDate OR @StartDate IS NULL) AND (" + column + " <= @EndDate OR @EndDate IS NULL)";
+            return Filter(column, "StartDate", ">=") + " AND " + Filter(column, "EndDate", "<=");
         }
 
         /// <summary>

@@ -1,7 +1,7 @@
-using System;
 using Bralerio.Shared.DataAccess;
 using Bralerio.Shared.Report;
 using Bralerio.Shared.VMGold.WM;
+using Bralerio.AppServices.DataAccess.DAL.VMGold;
 
 namespace Bralerio.AppServices.DataAccess.DALFactory.VMGold.WM
 {
@@ -17,9 +17,12 @@ namespace Bralerio.AppServices.DataAccess.DALFactory.VMGold.WM
             dataLibrary = dataLib;
         }
 
+        /// <summary>
+        /// Returns the data access of the report.
+        /// </summary>
         public IProcessReportData GetWMOtherAssestsDAL(WMREOtherAssets report)
         {
-            throw new NotSupportedException("The report " + report + " is not served yet.");
+            return new WMOtherAssetsReportDAL(dataLibrary, report);
         }
     }
 }

@@ -283,6 +283,10 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
                             blnSaveNewRata = false;
                         }
                     }
+                    if (decAdjUnits == 0)
+                    {
+                        objDTCap.Rows.Add(drNew);
+                    }
                     intDemaAccoID = Convert.ToInt32(drcoup["DemaAccoID"]);
                     intMembID = Convert.ToInt32(drcoup["MembID"]);
                     // Setting the flag makes the next sale's first lot reuse that sale's own

@@ -1,0 +1,111 @@
+using System;
+using System.Data;
+using Bralerio.Shared.DataAccess;
+using Bralerio.Shared.Report;
+using Bralerio.Shared.VMGold.WM;
+
+namespace Bralerio.AppServices.DataAccess.DAL.VMGold
+{
+    /// <summary>
+    /// The data of each other-assets report, one query per report. The queries filter by the
+    /// parameters MembID, GrouID, DemaAccoID and ScriID, and by StartDate and EndDate on the
+    /// transaction dates, each when it is given.
+    /// </summary>
+    public class WMOtherAssetsReportDAL : IProcessReportData
+    {
+        /// <summary>
+        /// The stock transactions of the member, group, demat account and scrip asked for, with
+        /// their account (d), member (m) and scrip (s).
+        /// </summary>
+        internal static readonly string StockTransactions = " FROM StockTransaction t JOIN DematAccount d ON d.DemaAccoID = t.DemaAccoID JOIN Members m ON m.MembID = d.MembID"
+            + " JOIN Scrips s ON s.ScriID = t.ScriID WHERE " + QueryParameters.MemberFilter + " AND " + QueryParameters.Filter("d.DemaAccoID", "DemaAccoID")
+            + " AND " + QueryParameters.Filter("s.ScriID", "ScriID");
+
+        private const string UnitsIn = "CASE WHEN t.TranType = 'B' THEN t.Units ELSE -t.Units END";
+
+        private static readonly string[] FilterNames = { "MembID", "GrouID", "DemaAccoID", "ScriID", "StartDate", "EndDate" };
+
+        private DataLib dataLibrary = null;
+        private WMREOtherAssets report;
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="WMOtherAssetsReportDAL" /> class for one
+        /// report.
+        /// </summary>
+        public WMOtherAssetsReportDAL(DataLib dataLib, WMREOtherAssets report)
+        {
+            this.dataLibrary = dataLib;
+            this.report = report;
+        }
+
+        /// <summary>
+        /// Runs the report's query and returns its rows as the one table of a data set.
+        /// </summary>
+        public DataSet ProcessReportData(ProcessParameters parameters)
+        {
+            DataSet reportData = new DataSet(report.ToString());
+            DataTable table = null;
+            try
+            {
+                (string name, string sql) = Query(parameters);
+                table = dataLibrary.GetDataTable(sql, QueryParameters.From(parameters, FilterNames));
+                table.TableName = name;
+                reportData.Tables.Add(table);
+                return reportData;
+            }
+            catch
+            {
+                throw;
+            }
+        }
+
+        private (string, string) Query(ProcessParameters parameters)
+        {
+            switch (report)
+            {
+                case WMREOtherAssets.StockLedger:
+                    // The balance runs over all of an account's transactions in the scrip, so
+                    // those before StartDate count in it.
+                    return ("StockLedger", "SELECT * FROM (SELECT d.DemaAccoID, d.DemaAccoNumb, m.MembID, m.FullName, s.ScriID, s.ScriFullName, t.TranID, t.ContNumb, t.TranType, t.TranDate,"
+                        + " CASE WHEN t.TranType = 'B' THEN t.Units ELSE 0 END AS InUnits, CASE WHEN t.TranType = 'S' THEN t.Units ELSE 0 END AS OutUnits, t.Amount,"
+                        + " SUM(" + UnitsIn + ") OVER (PARTITION BY d.DemaAccoID, s.ScriID ORDER BY t.TranDate, t.TranID) AS BalUnits"
+                        + StockTransactions + " AND " + QueryParameters.Filter("t.TranDate", "EndDate", "<=") + ") ledger"
+                        + " WHERE " + QueryParameters.Filter("ledger.TranDate", "StartDate", ">=") + " ORDER BY ledger.DemaAccoNumb, ledger.DemaAccoID, ledger.ScriFullName, ledger.TranDate, ledger.TranID");
+                case WMREOtherAssets.StockCapitalGain:
+                    if (parameters.Contains("IsInwardData") && Convert.ToString(parameters.Item("IsInwardData").Value) == "1")
+                    {
+                        return ("StockPurchaseData", "SELECT t.DemaAccoID, t.ScriID, t.TranDate, t.Units, COALESCE(t.adjUnits, 0) AS adjUnits, t.Amount, COALESCE(t.STT, 0) AS STT"
+                            + " FROM StockTransaction t WHERE t.TranType = 'B' AND t.DemaAccoID = @DemaAccoID ORDER BY t.TranDate, t.TranID");
+                    }
+                    // All sales up to EndDate, grouped by account: the report matches them to
+                    // purchase lots in turn and keeps those from StartDate on. The purchase
+                    // columns stay empty until a lot is matched.
+                    return ("StockCapitalGainsTable", "SELECT t.TranID, m.MembID, m.ShorName, m.GrouID, (SELECT g.GrouCode FROM Groups g WHERE g.GrouID = m.GrouID) AS GrouCode,"
+                        + " (SELECT g.GrouName FROM Groups g WHERE g.GrouID = m.GrouID) AS GrouName, d.DemaAccoID, d.DemaAccoNumb, t.TranDate AS RedeemDate, t.Amount AS RedeemAmount,"
+                        + " t.Units AS RedeemUnits, t.Amount / t.Units AS SaleRate, NULL::timestamp AS PurcDate, NULL::numeric AS Amount, NULL::numeric AS PurcUnit, NULL::numeric AS PurcRate,"
+                        + " NULL::numeric AS LongTerm, NULL::numeric AS ShortTerm, s.ScriID, s.ScriFullName, COALESCE(t.STT, 0) AS STT, NULL::int AS Days,"
+                        + " m.MembInde, m.landLine, m.Mobile, m.ConsAddr, m.BusiEmai, COALESCE(t.Brokerage, 0) AS RedeemBrokerage"
+                        + StockTransactions + " AND t.TranType = 'S' AND " + QueryParameters.Filter("t.TranDate", "EndDate", "<=")
+                        + " ORDER BY m.MembInde, m.MembID, d.DemaAccoID, s.ScriID, t.TranDate, t.TranID");
+                case WMREOtherAssets.StockPortfolioValuation:
+                    // The units held on EndDate, at the scrip's latest price on or before it.
+                    return ("StockPortfolioValuation", "SELECT h.*, p.Price, p.PricDate, ROUND(h.Units * p.Price, 2) AS MarketValue"
+                        + " FROM (SELECT m.MembID, m.FullName, d.DemaAccoID, d.DemaAccoNumb, s.ScriID, s.ScriFullName, SUM(" + UnitsIn + ") AS Units"
+                        + StockTransactions + " AND " + QueryParameters.Filter("t.TranDate", "EndDate", "<=")
+                        + " GROUP BY m.MembID, m.FullName, d.DemaAccoID, d.DemaAccoNumb, s.ScriID, s.ScriFullName HAVING SUM(" + UnitsIn + ") <> 0) h"
+                        + " LEFT JOIN LATERAL (SELECT x.Price, x.PricDate FROM ScripPrices x WHERE x.ScriID = h.ScriID AND " + QueryParameters.Filter("x.PricDate", "EndDate", "<=")
+                        + " ORDER BY x.PricDate DESC LIMIT 1) p ON true ORDER BY h.FullName, h.MembID, h.DemaAccoNumb, h.ScriFullName");
+                case WMREOtherAssets.BULLIONTRANSACTIONREPORT:
+                    return ("BullionTransaction", "SELECT b.*, m.FullName FROM (SELECT 'P' AS TranType, BullID AS TranID, MembID, Metal, BillNumb, PurcDate AS TranDate, Quantity, Rate, Amount FROM Bullion"
+                        + " UNION ALL SELECT 'S', BullSaleID, MembID, Metal, BillNumb, SaleDate, Quantity, Rate, Amount FROM BullionSale) b JOIN Members m ON m.MembID = b.MembID"
+                        + " WHERE " + QueryParameters.MemberFilter + " AND " + QueryParameters.DateFilter("b.TranDate") + " ORDER BY m.FullName, b.TranDate, b.TranType, b.TranID");
+                case WMREOtherAssets.Private_Equity_Porfolio_Valuation_OpeninReport:
+                    return ("PrivateEquityValuation", "SELECT p.PrivEquiID, m.MembID, m.FullName, p.CompName,"
+                        + " (SELECT COALESCE(SUM(d.Amount), 0) FROM PrivateEquityDetail d WHERE d.PrivEquiID = p.PrivEquiID AND d.TranType = 'I') AS InveAmount, p.CurrValue, p.ValuDate"
+                        + " FROM PrivateEquity p JOIN Members m ON m.MembID = p.MembID WHERE " + QueryParameters.MemberFilter + " ORDER BY m.FullName, p.CompName, p.PrivEquiID");
+                default:
+                    throw new NotSupportedException("The report " + report + " is not served yet.");
+            }
+        }
+    }
+}
