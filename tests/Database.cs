@@ -1,4 +1,6 @@
+using System.Data;
 using Npgsql;
+using Bralerio.Shared;
 using Bralerio.Shared.DataAccess;
 using Bralerio.Shared.Report;
 
@@ -34,6 +36,40 @@ namespace Bralerio.AppServices.Tests
                 parameters.Add(new ProcessParameter(name, value));
             }
             return parameters;
+        }
+
+        /// <summary>
+        /// The table of a report's one data member.
+        /// </summary>
+        public static DataTable Report(DataMembers members)
+        {
+            return Xunit.Assert.Single(members).DataSource.Tables[0];
+        }
+
+        public static DBParameters DBParameters(params (string Name, object Value)[] values)
+        {
+            DBParameters parameters = new DBParameters();
+            foreach ((string name, object value) in values)
+            {
+                parameters.Add(name, value);
+            }
+            return parameters;
+        }
+
+        /// <summary>
+        /// A filter criteria table of a paged view, a row per criterion.
+        /// </summary>
+        public static DataTable FilterCriteria(params (string ColumnName, string Operator, object Value)[] criteria)
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add("ColumnName");
+            table.Columns.Add("Operator");
+            table.Columns.Add("Value", typeof(object));
+            foreach ((string column, string comparison, object value) in criteria)
+            {
+                table.Rows.Add(column, comparison, value);
+            }
+            return table;
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Linq;
 using Xunit;
-using Bralerio.Shared;
 using Bralerio.Shared.DataAccess;
 using Bralerio.Shared.VMGold.WM;
 using Bralerio.AppServices.BL.VMGold.WM;
@@ -13,13 +12,6 @@ namespace Bralerio.AppServices.Tests
 {
     public class LookUpTests
     {
-        private static DBParameters Filter(string name, object value)
-        {
-            DBParameters parameters = new DBParameters();
-            parameters.Add(name, value);
-            return parameters;
-        }
-
         [Fact]
         public void CommonLookUpsListTheRowsAndFilterByTheColumnNamed()
         {
@@ -30,9 +22,9 @@ namespace Bralerio.AppServices.Tests
 
             Assert.Contains(member, lookUps.GetLookUp(CommonLookUpType.Member).Rows.Cast<DataRow>().Select(row => row["MembID"]));
             Assert.Contains(scrip, lookUps.GetLookUp(CommonLookUpType.Scrip).Rows.Cast<DataRow>().Select(row => row["ScriID"]));
-            Assert.Equal(member, Assert.Single(lookUps.GetLookUp(CommonLookUpType.Member, Filter("GrouID", group)).Rows.Cast<DataRow>())["MembID"]);
-            Assert.Equal("Look-up J13", Assert.Single(lookUps.GetLookUp(CommonLookUpType.Group, Filter("GrouID", group)).Rows.Cast<DataRow>())["GrouName"]);
-            Assert.Throws<ArgumentException>(() => lookUps.GetLookUp(CommonLookUpType.Scrip, Filter("ScriFullName; DROP TABLE Scrips", "x")));
+            Assert.Equal(member, Assert.Single(lookUps.GetLookUp(CommonLookUpType.Member, Database.DBParameters(("GrouID", group))).Rows.Cast<DataRow>())["MembID"]);
+            Assert.Equal("Look-up J13", Assert.Single(lookUps.GetLookUp(CommonLookUpType.Group, Database.DBParameters(("GrouID", group))).Rows.Cast<DataRow>())["GrouName"]);
+            Assert.Throws<ArgumentException>(() => lookUps.GetLookUp(CommonLookUpType.Scrip, Database.DBParameters(("ScriFullName; DROP TABLE Scrips", "x"))));
         }
 
         [Fact]
@@ -43,7 +35,7 @@ namespace Bralerio.AppServices.Tests
             object member = new DematAccountBL(new DataLib()).GetMasterRow(account)["MembID"];
             int scheme = SchemeTests.SaveScheme("Scheme J14", "Y");
 
-            Assert.Equal("IN300-J14", Assert.Single(lookUps.GetLookUp(WMLookUpType.DematAccount, Filter("MembID", member)).Rows.Cast<DataRow>())["DemaAccoNumb"]);
+            Assert.Equal("IN300-J14", Assert.Single(lookUps.GetLookUp(WMLookUpType.DematAccount, Database.DBParameters(("MembID", member))).Rows.Cast<DataRow>())["DemaAccoNumb"]);
             Assert.Contains(scheme, lookUps.GetLookUp(WMLookUpType.InvestmentScheme).Rows.Cast<DataRow>().Select(row => row["ScheCode"]));
             Assert.Contains(member, lookUps.GetLookUp(TableSummaryViewFormType.WMDataTransaction).Rows.Cast<DataRow>().Select(row => row["MembID"]));
         }

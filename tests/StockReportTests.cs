@@ -22,11 +22,6 @@ namespace Bralerio.AppServices.Tests
                 StockTests.NewTrade(account, scrip, "CN-" + account + "-" + scrip + "-" + date.ToString("yyyyMMdd"), type, date, units, amount), null));
         }
 
-        private static DataTable Report(DataMembers members)
-        {
-            return Assert.Single(members).DataSource.Tables[0];
-        }
-
         [Fact]
         public void LedgerRunsTheBalanceOfUnitsFromTheFirstTransaction()
         {
@@ -36,7 +31,7 @@ namespace Bralerio.AppServices.Tests
             Trade(account, scrip, "S", new DateTime(2026, 2, 1), 4m, 480m);
             Trade(account, scrip, "B", new DateTime(2026, 3, 1), 5m, 550m);
 
-            DataTable ledger = Report(new StockLedgerReportBL(new DataLib()).ProcessData(Database.Parameters(("DemaAccoID", account), ("StartDate", new DateTime(2026, 2, 1)))));
+            DataTable ledger = Database.Report(new StockLedgerReportBL(new DataLib()).ProcessData(Database.Parameters(("DemaAccoID", account), ("StartDate", new DateTime(2026, 2, 1)))));
 
             Assert.Equal(new object[] { 6m, 11m }, ledger.Rows.Cast<DataRow>().Select(row => row["BalUnits"]));
         }
@@ -51,7 +46,7 @@ namespace Bralerio.AppServices.Tests
             Trade(account, scrip, "S", new DateTime(2026, 1, 1), 100m, 15000m);
             Trade(account, scrip, "S", new DateTime(2026, 5, 31), 30m, 3900m);
 
-            DataTable gains = Report(new StockCapitalGainsBL(new DataLib()).ProcessData(Database.Parameters(("DemaAccoID", account), ("StartDate", new DateTime(2025, 1, 1)))));
+            DataTable gains = Database.Report(new StockCapitalGainsBL(new DataLib()).ProcessData(Database.Parameters(("DemaAccoID", account), ("StartDate", new DateTime(2025, 1, 1)))));
 
             // 60 of the first lot held 365 days: long term (150 - 100) * 60; 40 of the second:
             // short term (150 - 120) * 40; the last 30 of it held 364 days: short (130 - 120) * 30.
@@ -69,7 +64,7 @@ namespace Bralerio.AppServices.Tests
             Trade(account, scrip, "S", new DateTime(2025, 3, 1), 50m, 5500m);
             Trade(account, scrip, "S", new DateTime(2025, 9, 1), 20m, 2400m);
 
-            DataRow sale = Assert.Single(Report(new StockCapitalGainsBL(new DataLib()).ProcessData(
+            DataRow sale = Assert.Single(Database.Report(new StockCapitalGainsBL(new DataLib()).ProcessData(
                 Database.Parameters(("DemaAccoID", account), ("StartDate", new DateTime(2025, 6, 1))))).Rows.Cast<DataRow>());
 
             Assert.Equal((20m, (object)DBNull.Value), ((decimal)sale["RedeemUnits"], sale["PurcDate"]));
@@ -88,7 +83,7 @@ namespace Bralerio.AppServices.Tests
                     new NpgsqlParameter("scrip", scrip), new NpgsqlParameter("date", date), new NpgsqlParameter("price", price));
             }
 
-            DataRow holding = Assert.Single(Report(new STPortfolioValuationBL(new DataLib()).ProcessData(
+            DataRow holding = Assert.Single(Database.Report(new STPortfolioValuationBL(new DataLib()).ProcessData(
                 Database.Parameters(("DemaAccoID", account), ("EndDate", new DateTime(2026, 9, 30))))).Rows.Cast<DataRow>());
 
             Assert.Equal((70m, 12m, 840m), ((decimal)holding["Units"], (decimal)holding["Price"], (decimal)holding["MarketValue"]));
@@ -102,7 +97,7 @@ namespace Bralerio.AppServices.Tests
             BullionTests.SaveBill(member, false, "J21-2", new DateTime(2026, 1, 5), 20m, 72m);
             BullionTests.SaveBill(member, true, "J21-3", new DateTime(2026, 2, 5), 5m, 75m);
 
-            DataTable bills = Report(new BullionTransactionReportBL(new DataLib()).ProcessData(
+            DataTable bills = Database.Report(new BullionTransactionReportBL(new DataLib()).ProcessData(
                 Database.Parameters(("MembID", member), ("StartDate", new DateTime(2026, 1, 1)), ("EndDate", new DateTime(2026, 12, 31)))));
 
             Assert.Equal(new object[] { "J21-2", "J21-3" }, bills.Rows.Cast<DataRow>().Select(row => row["BillNumb"]));
@@ -116,7 +111,7 @@ namespace Bralerio.AppServices.Tests
             PrivateEquityTests.SaveTransaction(equity, holding, 500000m);
             PrivateEquityTests.SaveTransaction(equity, holding, 200000m);
 
-            DataRow valuation = Assert.Single(Report(new PrivateEquityPorfolioValuationReportBL(new DataLib()).ProcessData(
+            DataRow valuation = Assert.Single(Database.Report(new PrivateEquityPorfolioValuationReportBL(new DataLib()).ProcessData(
                 Database.Parameters(("MembID", equity.GetMasterRow(holding)["MembID"])))).Rows.Cast<DataRow>());
 
             Assert.Equal((700000m, 900000m), ((decimal)valuation["InveAmount"], (decimal)valuation["CurrValue"]));

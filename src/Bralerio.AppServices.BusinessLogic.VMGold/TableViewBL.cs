@@ -1,11 +1,13 @@
-using System;
 using System.Data;
+using Bralerio.Shared.DataAccess;
+using Bralerio.AppServices.DataAccess.DAL.VMGold;
 using Bralerio.Shared.VMGold.Common;
 
 namespace Bralerio.AppServices.BusinessLogic.VMGold
 {
     /// <summary>
-    /// Serves the paged table views, each known by its view number.
+    /// Serves the paged table views, each known by its view number, on the database of the
+    /// connection setting.
     /// </summary>
     public class TableViewBL
     {
@@ -14,7 +16,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold
         /// </summary>
         public DataTable GetTablePageView(int viewID, ApplicationName applicationName, int currentPageIndex, int pageSize, DataTable filterCriteriaTable, string orderByColumn, string orderBy)
         {
-            throw new NotSupportedException("The table view " + viewID + " is not served yet.");
+            return new TableViewDAL(new DataLib()).GetTablePageView(viewID, currentPageIndex, pageSize, filterCriteriaTable, orderByColumn, orderBy);
         }
     }
 }

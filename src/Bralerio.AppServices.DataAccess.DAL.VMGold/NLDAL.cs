@@ -9,15 +9,45 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
 {
     /// <summary>
     /// The portfolio and details data of each kind of holding, one query per kind. The queries
-    /// filter by the parameters MembID, GrouID, PPFAccoID, DemaAccoID and ScriID, and by
-    /// StartDate and EndDate on the transaction dates, each when it is given.
+    /// filter by the parameters of QueryParameters.FilterNames, each when it is given.
     /// </summary>
     public class NLDAL : INLDAL
     {
-        private static readonly string[] FilterNames = { "MembID", "GrouID", "PPFAccoID", "DemaAccoID", "ScriID", "StartDate", "EndDate" };
+        /// <summary>
+        /// The PPF transactions (t) with their account (a) and member (m), and the clauses that
+        /// keep those of the member, group, account and transaction asked for.
+        /// </summary>
+        internal const string PPFJoins = " FROM PPFTransaction t JOIN PPFAccount a ON a.PPFAccoID = t.PPFAccoID JOIN Members m ON m.MembID = a.MembID";
 
-        private static readonly string PPFTransactions = " FROM PPFTransaction t JOIN PPFAccount a ON a.PPFAccoID = t.PPFAccoID JOIN Members m ON m.MembID = a.MembID WHERE "
-            + QueryParameters.MemberFilter + " AND " + QueryParameters.Filter("a.PPFAccoID", "PPFAccoID") + " AND " + QueryParameters.DateFilter("t.TranDate");
+        /// <summary>
+        /// A PPF transaction's amount as it moves the balance: withdrawals less, deposits and
+        /// interest more.
+        /// </summary>
+        internal const string PPFSignedAmount = "CASE WHEN t.TranType = 'W' THEN -t.Amount ELSE t.Amount END";
+
+        internal static readonly string PPFFilter = " WHERE " + QueryParameters.MemberFilter + " AND " + QueryParameters.Filter("a.PPFAccoID", "PPFAccoID")
+            + " AND " + QueryParameters.Filter("t.PPFTranID", "PPFTranID");
+
+        internal static readonly string PPFTransactionRows = "SELECT t.PPFTranID, a.PPFAccoID, a.AccoNumb, m.FullName, t.RefeNumb, t.TranDate, t.TranType, t.Amount"
+            + PPFJoins + PPFFilter + " AND " + QueryParameters.DateFilter("t.TranDate") + " ORDER BY a.AccoNumb, t.TranDate, t.PPFTranID";
+
+        internal static readonly string PPFInstrumentRows = "SELECT d.* FROM PPFTransactionDetail d WHERE d.PPFTranID IN (SELECT t.PPFTranID" + PPFJoins + PPFFilter
+            + " AND " + QueryParameters.DateFilter("t.TranDate") + ") ORDER BY d.PPFTranID, d.PPFTranDetaID";
+
+        /// <summary>
+        /// The PPF transactions asked for, a row for each instrument they were paid with.
+        /// </summary>
+        internal static readonly string PPFTransactionInstruments = "SELECT t.PPFTranID, a.PPFAccoID, a.AccoNumb, m.FullName, t.RefeNumb, t.TranDate, t.TranType, t.Amount,"
+            + " d.PaymMode, d.InstNumb, d.BankName, d.Amount AS InstAmount" + PPFJoins + " LEFT JOIN PPFTransactionDetail d ON d.PPFTranID = t.PPFTranID" + PPFFilter
+            + " AND " + QueryParameters.DateFilter("t.TranDate");
+
+        /// <summary>
+        /// The policies of the member or group, one row each, with the premiums paid on them.
+        /// </summary>
+        internal static readonly string PolicyRows = "SELECT p.NLPoliID, m.MembID, m.FullName, p.PoliNumb, p.InsuComp, p.PoliType, p.StarDate, p.RenewDate, p.SumAssu,"
+            + " (SELECT COALESCE(SUM(d.Amount), 0) FROM NLPolicyDetail d WHERE d.NLPoliID = p.NLPoliID) AS PremiumPaid"
+            + " FROM NLPolicy p JOIN Members m ON m.MembID = p.MembID"
+            + " WHERE " + QueryParameters.MemberFilter + " ORDER BY m.FullName, p.PoliNumb";
 
         private DataLib dataLibrary = null;
         private DALFactoryClassList kind;
@@ -40,7 +70,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
             DataTable portfolio = null;
             try
             {
-                portfolio = dataLibrary.GetDataTable(PortfolioQuery(), QueryParameters.From(parameters, FilterNames));
+                portfolio = dataLibrary.GetDataTable(PortfolioQuery(), QueryParameters.From(parameters));
                 portfolio.TableName = kind.ToString();
                 return portfolio;
             }
@@ -61,7 +91,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
             {
                 foreach ((string name, string sql) in DetailQueries())
                 {
-                    table = dataLibrary.GetDataTable(sql, QueryParameters.From(parameters, FilterNames));
+                    table = dataLibrary.GetDataTable(sql, QueryParameters.From(parameters));
                     table.TableName = name;
                     details.Tables.Add(table);
                 }
@@ -83,10 +113,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
                         + " FROM FixedTerm f JOIN Members m ON m.MembID = f.MembID LEFT JOIN InvestmentScheme s ON s.ScheCode = f.InveID"
                         + " WHERE " + QueryParameters.MemberFilter + " ORDER BY m.FullName, f.InveDate, f.FixeTermID";
                 case DALFactoryClassList.NLPOLICY:
-                    return "SELECT p.NLPoliID, m.MembID, m.FullName, p.PoliNumb, p.InsuComp, p.PoliType, p.StarDate, p.RenewDate, p.SumAssu,"
-                        + " (SELECT COALESCE(SUM(d.Amount), 0) FROM NLPolicyDetail d WHERE d.NLPoliID = p.NLPoliID) AS PremiumPaid"
-                        + " FROM NLPolicy p JOIN Members m ON m.MembID = p.MembID"
-                        + " WHERE " + QueryParameters.MemberFilter + " ORDER BY m.FullName, p.PoliNumb";
+                    return PolicyRows;
                 case DALFactoryClassList.BULLION:
                     // The metal held is what was bought less what was sold, at its average cost,
                     // and is worth its quantity at the rate of the latest bill of that metal.
@@ -129,8 +156,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
                 case DALFactoryClassList.Get_Data_For_OT_Policy_related_Details_Subreport:
                     return new[]
                     {
-                        ("PPFTransaction", "SELECT t.PPFTranID, a.PPFAccoID, a.AccoNumb, m.FullName, t.RefeNumb, t.TranDate, t.TranType, t.Amount" + PPFTransactions + " ORDER BY a.AccoNumb, t.TranDate, t.PPFTranID"),
-                        ("PPFTransactionDetail", "SELECT d.* FROM PPFTransactionDetail d WHERE d.PPFTranID IN (SELECT t.PPFTranID" + PPFTransactions + ") ORDER BY d.PPFTranID, d.PPFTranDetaID")
+                        ("PPFTransaction", PPFTransactionRows),
+                        ("PPFTransactionDetail", PPFInstrumentRows)
                     };
                 case DALFactoryClassList.STLRDetails:
                     return new[] { ("STLRDetails", "SELECT t.TranID, d.DemaAccoID, d.DemaAccoNumb, m.MembID, m.FullName, s.ScriID, s.ScriFullName, t.ContNumb, t.TranType, t.TranDate,"

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Npgsql;
+using Bralerio.Shared;
 using Bralerio.Shared.Report;
 
 namespace Bralerio.AppServices.DataAccess.DAL.VMGold
@@ -12,6 +13,11 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
     /// </summary>
     internal static class QueryParameters
     {
+        /// <summary>
+        /// The names of the filter parameters.
+        /// </summary>
+        public static readonly string[] FilterNames = { "MembID", "GrouID", "PPFAccoID", "PPFTranID", "DemaAccoID", "ScriID", "StartDate", "EndDate" };
+
         /// <summary>
         /// The clauses that keep the rows of the member MembID and of the group GrouID, on the
         /// Members table aliased m.
@@ -36,17 +42,39 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
         }
 
         /// <summary>
-        /// Returns a parameter of each name with the value given under it, or NULL.
+        /// Returns a parameter of each name, or of each filter name when none is named, with the
+        /// value given under it, or NULL.
         /// </summary>
         public static NpgsqlParameter[] From(ProcessParameters parameters, params string[] names)
         {
             List<NpgsqlParameter> values = new List<NpgsqlParameter>();
-            foreach (string name in names)
+            foreach (string name in names.Length > 0 ? names : FilterNames)
             {
                 object value = parameters != null && parameters.Contains(name) ? parameters[name].Value : null;
                 values.Add(new NpgsqlParameter(name, value ?? DBNull.Value));
             }
             return values.ToArray();
+        }
+
+        /// <summary>
+        /// Returns a parameter of each filter name with the value given under it, or NULL.
+        /// </summary>
+        public static NpgsqlParameter[] From(DBParameters parameters)
+        {
+            List<NpgsqlParameter> values = new List<NpgsqlParameter>();
+            foreach (string name in FilterNames)
+            {
+                values.Add(new NpgsqlParameter(name, Value(parameters, name) ?? DBNull.Value));
+            }
+            return values.ToArray();
+        }
+
+        /// <summary>
+        /// The value given under the name, or null when none was given.
+        /// </summary>
+        public static object Value(DBParameters parameters, string name)
+        {
+            return parameters != null && parameters.Contains(name) ? parameters[name].Value : null;
         }
     }
 }

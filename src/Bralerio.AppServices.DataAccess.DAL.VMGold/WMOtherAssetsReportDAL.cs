@@ -8,8 +8,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
 {
     /// <summary>
     /// The data of each other-assets report, one query per report. The queries filter by the
-    /// parameters MembID, GrouID, DemaAccoID and ScriID, and by StartDate and EndDate on the
-    /// transaction dates, each when it is given.
+    /// parameters of QueryParameters.FilterNames, each when it is given.
     /// </summary>
     public class WMOtherAssetsReportDAL : IProcessReportData
     {
@@ -21,9 +20,16 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
             + " JOIN Scrips s ON s.ScriID = t.ScriID WHERE " + QueryParameters.MemberFilter + " AND " + QueryParameters.Filter("d.DemaAccoID", "DemaAccoID")
             + " AND " + QueryParameters.Filter("s.ScriID", "ScriID");
 
-        private const string UnitsIn = "CASE WHEN t.TranType = 'B' THEN t.Units ELSE -t.Units END";
+        /// <summary>
+        /// The events held in the records: deposits and PPF accounts maturing, policies renewed,
+        /// of the member and group asked for.
+        /// </summary>
+        private static readonly string Events = "SELECT e.*, m.FullName FROM (SELECT 'Deposit maturity' AS EventType, f.MembID, f.RefeNumb AS RecoNumb, f.MatuDate AS EventDate, f.Amount FROM FixedTerm f"
+            + " UNION ALL SELECT 'Policy renewal', p.MembID, p.PoliNumb, p.RenewDate, p.SumAssu FROM NLPolicy p"
+            + " UNION ALL SELECT 'PPF maturity', a.MembID, a.AccoNumb, a.MatuDate, NULL FROM PPFAccount a) e JOIN Members m ON m.MembID = e.MembID"
+            + " WHERE " + QueryParameters.MemberFilter;
 
-        private static readonly string[] FilterNames = { "MembID", "GrouID", "DemaAccoID", "ScriID", "StartDate", "EndDate" };
+        private const string UnitsIn = "CASE WHEN t.TranType = 'B' THEN t.Units ELSE -t.Units END";
 
         private DataLib dataLibrary = null;
         private WMREOtherAssets report;
@@ -48,7 +54,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
             try
             {
                 (string name, string sql) = Query(parameters);
-                table = dataLibrary.GetDataTable(sql, QueryParameters.From(parameters, FilterNames));
+                table = dataLibrary.GetDataTable(sql, QueryParameters.From(parameters));
                 table.TableName = name;
                 reportData.Tables.Add(table);
                 return reportData;
@@ -103,8 +109,31 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
                     return ("PrivateEquityValuation", "SELECT p.PrivEquiID, m.MembID, m.FullName, p.CompName,"
                         + " (SELECT COALESCE(SUM(d.Amount), 0) FROM PrivateEquityDetail d WHERE d.PrivEquiID = p.PrivEquiID AND d.TranType = 'I') AS InveAmount, p.CurrValue, p.ValuDate"
                         + " FROM PrivateEquity p JOIN Members m ON m.MembID = p.MembID WHERE " + QueryParameters.MemberFilter + " ORDER BY m.FullName, p.CompName, p.PrivEquiID");
+                case WMREOtherAssets.FixedTermInvestment:
+                    return ("FixedTermInvestment", "SELECT f.FixeTermID, m.MembID, m.FullName, f.InveID, f.RefeNumb, f.Amount, f.InteRate, f.ScheType, f.InveScheType, f.IntallmentAmount, f.DepoFreq,"
+                        + " f.InveDate AS \"Invested On\", f.MatuDate AS \"Maturity Date\", f.PaidUpto FROM FixedTerm f JOIN Members m ON m.MembID = f.MembID"
+                        + " WHERE " + QueryParameters.MemberFilter + " AND " + QueryParameters.DateFilter("f.InveDate") + " ORDER BY m.FullName, f.InveDate, f.FixeTermID");
+                case WMREOtherAssets.FTInvestmentMaturity:
+                    return ("FTInvestmentMaturity", TableViewDAL.FixedTermMaturities + " ORDER BY f.MatuDate, f.FixeTermID");
+                case WMREOtherAssets.NL_Policy_Details_OpeninReport:
+                    return ("NLPolicyDetails", NLDAL.PolicyRows);
+                case WMREOtherAssets.Outstanding_Event_Details_OpeninReport:
+                    return ("OutstandingEvents", Events + " AND e.EventDate >= CURRENT_DATE ORDER BY e.EventDate, m.FullName, e.RecoNumb");
+                case WMREOtherAssets.Portfolio_Event_Details_OpeninReport:
+                    return ("PortfolioEvents", Events + " AND " + QueryParameters.DateFilter("e.EventDate") + " ORDER BY e.EventDate, m.FullName, e.RecoNumb");
+                case WMREOtherAssets.PPF_Challan_Reports:
+                    // A challan is the slip a deposit is paid in with, listing its instruments.
+                    return ("PPFChallan", NLDAL.PPFTransactionInstruments + " AND t.TranType = 'D' ORDER BY t.PPFTranID, d.PPFTranDetaID");
+                case WMREOtherAssets.PPF_Passbook_Reports:
+                    // The balance runs over all of an account's transactions, so those before
+                    // StartDate count in it.
+                    return ("PPFPassbook", "SELECT * FROM (SELECT a.PPFAccoID, a.AccoNumb, m.FullName, t.PPFTranID, t.RefeNumb, t.TranDate, t.TranType,"
+                        + " CASE WHEN t.TranType = 'W' THEN 0 ELSE t.Amount END AS Credit, CASE WHEN t.TranType = 'W' THEN t.Amount ELSE 0 END AS Debit,"
+                        + " SUM(" + NLDAL.PPFSignedAmount + ") OVER (PARTITION BY a.PPFAccoID ORDER BY t.TranDate, t.PPFTranID) AS Balance"
+                        + NLDAL.PPFJoins + NLDAL.PPFFilter + " AND " + QueryParameters.Filter("t.TranDate", "EndDate", "<=") + ") passbook"
+                        + " WHERE " + QueryParameters.Filter("passbook.TranDate", "StartDate", ">=") + " ORDER BY passbook.AccoNumb, passbook.PPFAccoID, passbook.TranDate, passbook.PPFTranID");
                 default:
-                    throw new NotSupportedException("The report " + report + " is not served yet.");
+                    throw new NotSupportedException("The report " + report + " is not served.");
             }
         }
     }

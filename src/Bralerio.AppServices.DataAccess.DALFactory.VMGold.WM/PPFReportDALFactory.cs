@@ -1,6 +1,6 @@
-using System;
 using Bralerio.Shared.DataAccess;
 using Bralerio.AppServices.DataAccess.IDAL.VMGold.WM;
+using Bralerio.AppServices.DataAccess.DAL.VMGold;
 
 namespace Bralerio.AppServices.DataAccess.DALFactory.VMGold.WM
 {
@@ -18,7 +18,7 @@ namespace Bralerio.AppServices.DataAccess.DALFactory.VMGold.WM
 
         public IPPFTransactionReportDAL GetPPFTransaction(DataLib dataLib)
         {
-            throw new NotSupportedException("The data access of the PPF transaction report is not served yet.");
+            return new PPFReportDAL(dataLib);
         }
     }
 }

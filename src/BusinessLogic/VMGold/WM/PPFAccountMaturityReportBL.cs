@@ -38,8 +38,6 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
         /// </param>
         public PPFAccountMaturityReportBL(DataLib dataLib)
         {
-            // This field is cleared when GetData finishes, so later calls on the same instance
-            // pass null to the factory.
             this.dataLibrary = dataLib;
         }
 
@@ -185,12 +183,6 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
             }
             finally
             {
-                // After this runs, the instance's data library is null whether the call succeeded
-                // or failed.
-                if (dataLibrary != null)
-                {
-                    dataLibrary = null;
-                }
             }
 
             return viewTable;
