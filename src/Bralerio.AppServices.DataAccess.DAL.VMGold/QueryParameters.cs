@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using Npgsql;
 using Bralerio.Shared;
 using Bralerio.Shared.Report;
@@ -47,13 +46,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
         /// </summary>
         public static NpgsqlParameter[] From(ProcessParameters parameters, params string[] names)
         {
-            List<NpgsqlParameter> values = new List<NpgsqlParameter>();
-            foreach (string name in names.Length > 0 ? names : FilterNames)
-            {
-                object value = parameters != null && parameters.Contains(name) ? parameters[name].Value : null;
-                values.Add(new NpgsqlParameter(name, value ?? DBNull.Value));
-            }
-            return values.ToArray();
+            return From(names.Length > 0 ? names : FilterNames, name => parameters != null && parameters.Contains(name) ? parameters[name].Value : null);
         }
 
         /// <summary>
@@ -61,12 +54,12 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
         /// </summary>
         public static NpgsqlParameter[] From(DBParameters parameters)
         {
-            List<NpgsqlParameter> values = new List<NpgsqlParameter>();
-            foreach (string name in FilterNames)
-            {
-                values.Add(new NpgsqlParameter(name, Value(parameters, name) ?? DBNull.Value));
-            }
-            return values.ToArray();
+            return From(FilterNames, name => Value(parameters, name));
+        }
+
+        private static NpgsqlParameter[] From(string[] names, Func<string, object> value)
+        {
+            return Array.ConvertAll(names, name => new NpgsqlParameter(name, value(name) ?? DBNull.Value));
         }
 
         /// <summary>

@@ -13,12 +13,16 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
     public class WMOtherAssetsReportDAL : IProcessReportData
     {
         /// <summary>
-        /// The stock transactions of the member, group, demat account and scrip asked for, with
-        /// their account (d), member (m) and scrip (s).
+        /// The stock transactions (t) with their account (d), member (m) and scrip (s), and the
+        /// clauses that keep those of the member, group, demat account and scrip asked for.
         /// </summary>
-        internal static readonly string StockTransactions = " FROM StockTransaction t JOIN DematAccount d ON d.DemaAccoID = t.DemaAccoID JOIN Members m ON m.MembID = d.MembID"
-            + " JOIN Scrips s ON s.ScriID = t.ScriID WHERE " + QueryParameters.MemberFilter + " AND " + QueryParameters.Filter("d.DemaAccoID", "DemaAccoID")
+        private const string StockJoins = " FROM StockTransaction t JOIN DematAccount d ON d.DemaAccoID = t.DemaAccoID JOIN Members m ON m.MembID = d.MembID"
+            + " JOIN Scrips s ON s.ScriID = t.ScriID";
+
+        private static readonly string StockFilter = " WHERE " + QueryParameters.MemberFilter + " AND " + QueryParameters.Filter("d.DemaAccoID", "DemaAccoID")
             + " AND " + QueryParameters.Filter("s.ScriID", "ScriID");
+
+        internal static readonly string StockTransactions = StockJoins + StockFilter;
 
         /// <summary>
         /// The events held in the records: deposits and PPF accounts maturing, policies renewed,
@@ -86,12 +90,11 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
                     // All sales up to EndDate, grouped by account: the report matches them to
                     // purchase lots in turn and keeps those from StartDate on. The purchase
                     // columns stay empty until a lot is matched.
-                    return ("StockCapitalGainsTable", "SELECT t.TranID, m.MembID, m.ShorName, m.GrouID, (SELECT g.GrouCode FROM Groups g WHERE g.GrouID = m.GrouID) AS GrouCode,"
-                        + " (SELECT g.GrouName FROM Groups g WHERE g.GrouID = m.GrouID) AS GrouName, d.DemaAccoID, d.DemaAccoNumb, t.TranDate AS RedeemDate, t.Amount AS RedeemAmount,"
+                    return ("StockCapitalGainsTable", "SELECT t.TranID, m.MembID, m.ShorName, m.GrouID, g.GrouCode, g.GrouName, d.DemaAccoID, d.DemaAccoNumb, t.TranDate AS RedeemDate, t.Amount AS RedeemAmount,"
                         + " t.Units AS RedeemUnits, t.Amount / t.Units AS SaleRate, NULL::timestamp AS PurcDate, NULL::numeric AS Amount, NULL::numeric AS PurcUnit, NULL::numeric AS PurcRate,"
                         + " NULL::numeric AS LongTerm, NULL::numeric AS ShortTerm, s.ScriID, s.ScriFullName, COALESCE(t.STT, 0) AS STT, NULL::int AS Days,"
                         + " m.MembInde, m.landLine, m.Mobile, m.ConsAddr, m.BusiEmai, COALESCE(t.Brokerage, 0) AS RedeemBrokerage"
-                        + StockTransactions + " AND t.TranType = 'S' AND " + QueryParameters.Filter("t.TranDate", "EndDate", "<=")
+                        + StockJoins + " LEFT JOIN Groups g ON g.GrouID = m.GrouID" + StockFilter + " AND t.TranType = 'S' AND " + QueryParameters.Filter("t.TranDate", "EndDate", "<=")
                         + " ORDER BY m.MembInde, m.MembID, d.DemaAccoID, s.ScriID, t.TranDate, t.TranID");
                 case WMREOtherAssets.StockPortfolioValuation:
                     // The units held on EndDate, at the scrip's latest price on or before it.
