@@ -44,11 +44,14 @@ namespace Bralerio.AppServices.Tests
         public void PortfolioEventsAreThoseInTheRange()
         {
             int member = MemberWithTwoMaturities("Events J28");
+            FixedTermTests.SaveDeposit(member, 900001, "Events J28 undated", 1000m, 7m, new DateTime(2026, 1, 1), null);
 
             DataTable events = Database.Report(new PortfolioEventReportBL(new DataLib()).ProcessData(Database.Parameters(("MembID", member),
                 ("StartDate", new DateTime(2020, 1, 1)), ("EndDate", new DateTime(2020, 12, 31)))));
+            DataTable allEvents = Database.Report(new PortfolioEventReportBL(new DataLib()).ProcessData(Database.Parameters(("MembID", member))));
 
             Assert.Equal("Events J28 past", Assert.Single(events.Rows.Cast<DataRow>())["RecoNumb"]);
+            Assert.Equal(new object[] { "Events J28 past", "Events J28 future" }, allEvents.Rows.Cast<DataRow>().Select(row => row["RecoNumb"]));
         }
     }
 }

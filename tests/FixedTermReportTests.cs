@@ -15,11 +15,12 @@ namespace Bralerio.AppServices.Tests
         public void RemainingAmountIsTheInstalmentsStillDueOnARecurringDeposit()
         {
             int member = Database.AddMember("FT report J23");
-            foreach ((string reference, object scheType, object inveScheType, decimal instalment, string frequency, DateTime paidUpto, DateTime matures) in new[]
+            foreach ((string reference, object scheType, object inveScheType, decimal instalment, object frequency, DateTime paidUpto, DateTime matures) in new[]
             {
-                ("J23-M", (object)2, (object)DBNull.Value, 1000m, "M", new DateTime(2026, 1, 15), new DateTime(2026, 4, 15)),
+                ("J23-M", (object)2, (object)DBNull.Value, 1000m, (object)"M", new DateTime(2026, 1, 15), new DateTime(2026, 4, 15)),
                 ("J23-Q", DBNull.Value, "R", 5000m, "Q", new DateTime(2026, 1, 1), new DateTime(2026, 12, 31)),
-                ("J23-FD", DBNull.Value, DBNull.Value, 0m, "0", new DateTime(2026, 1, 1), new DateTime(2027, 1, 1))
+                ("J23-FD", DBNull.Value, DBNull.Value, 0m, "0", new DateTime(2026, 1, 1), new DateTime(2027, 1, 1)),
+                ("J23-NF", 2, DBNull.Value, 1000m, DBNull.Value, new DateTime(2026, 1, 1), new DateTime(2027, 1, 1))
             })
             {
                 DataRow deposit = FixedTermTests.SaveDeposit(member, 900001, reference, 10000m, 7m, new DateTime(2026, 1, 1), matures);
@@ -34,8 +35,8 @@ namespace Bralerio.AppServices.Tests
             DataTable report = Database.Report(new FixedTermInvestmentReportBL(new DataLib()).ProcessData(Database.Parameters(("MembID", member))));
 
             // Monthly: 15 Jan to 15 Apr is four instalments, one paid; quarterly: 1 Jan, Apr, Jul
-            // and Oct, one paid.
-            Assert.Equal(new[] { ("J23-M", "3000"), ("J23-Q", "15000"), ("J23-FD", "--") },
+            // and Oct, one paid; with no frequency none is counted, and the one paid is still taken off.
+            Assert.Equal(new[] { ("J23-M", "3000"), ("J23-Q", "15000"), ("J23-FD", "--"), ("J23-NF", "-1000") },
                 report.Rows.Cast<DataRow>().Select(row => ((string)row["RefeNumb"], (string)row["RemainingAmount"])));
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Linq;
 using Xunit;
+using Npgsql;
 using Bralerio.Shared.DataAccess;
 using Bralerio.AppServices.BL.VMGold.WM;
 
@@ -9,7 +10,7 @@ namespace Bralerio.AppServices.Tests
 {
     public class FixedTermTests
     {
-        internal static DataRow SaveDeposit(int member, int investment, string reference, decimal amount, decimal rate, DateTime invested, DateTime matures)
+        internal static DataRow SaveDeposit(int member, int investment, string reference, decimal amount, decimal rate, DateTime invested, DateTime? matures)
         {
             FixedTermBL fixedTerm = new FixedTermBL(new DataLib());
             DataRow deposit = fixedTerm.GetMasterRow(0);
@@ -19,7 +20,7 @@ namespace Bralerio.AppServices.Tests
             deposit["Amount"] = amount;
             deposit["InteRate"] = rate;
             deposit["InveDate"] = invested;
-            deposit["MatuDate"] = matures;
+            deposit["MatuDate"] = (object)matures ?? DBNull.Value;
             Assert.True(fixedTerm.SaveMasterDetail(deposit, null));
             return deposit;
         }
@@ -57,6 +58,30 @@ namespace Bralerio.AppServices.Tests
             Assert.Equal(DBNull.Value, fixedTerm.GetMasterRow(key)["FixeTermID"]);
             Assert.Empty(fixedTerm.GetDetailData(key).Tables["FixedTermDetail"].Rows);
             Assert.False(fixedTerm.CheckDuplicate(11, "FT1-001"));
+        }
+
+        [Fact]
+        public void FailedSaveLeavesTheRowNewSoItsRetryIsSaved()
+        {
+            FixedTermBL fixedTerm = new FixedTermBL(new DataLib());
+            DataRow deposit = fixedTerm.GetMasterRow(0);
+            deposit["MembID"] = Database.AddMember("FT3");
+            deposit["InveID"] = 11;
+            deposit["RefeNumb"] = "FT3-001";
+            deposit["Amount"] = 20000m;
+            deposit["InveDate"] = new DateTime(2026, 3, 1);
+            DataSet detail = fixedTerm.GetDetailData(0);
+            DataRow payment = detail.Tables["FixedTermDetail"].Rows.Add();
+            payment["TranDate"] = new DateTime(2026, 4, 1);
+            payment["Amount"] = 500m;
+
+            Assert.Throws<PostgresException>(() => fixedTerm.SaveMasterDetail(deposit, detail));
+            Assert.Equal(DBNull.Value, deposit["FixeTermID"]);
+
+            payment["TranType"] = "P";
+            Assert.True(fixedTerm.SaveMasterDetail(deposit, detail));
+            Assert.Equal("FT3-001", fixedTerm.GetMasterRow(deposit["FixeTermID"])["RefeNumb"]);
+            Assert.Single(fixedTerm.GetDetailData(deposit["FixeTermID"]).Tables["FixedTermDetail"].Rows);
         }
 
         [Fact]

@@ -49,12 +49,15 @@ namespace Bralerio.AppServices.Tests
             object account = PPFTests.SaveAccount("PPF-J30")["PPFAccoID"];
             SaveTransaction(account, "PB-1", "D", new DateTime(2026, 1, 1), 1000m);
             SaveTransaction(account, "PB-2", "W", new DateTime(2026, 2, 1), 300m);
-            SaveTransaction(account, "PB-3", "I", new DateTime(2026, 3, 31), 50m);
+            object interest = SaveTransaction(account, "PB-3", "I", new DateTime(2026, 3, 31), 50m);
 
             DataTable passbook = Database.Report(new PPFPassbookReportBL(new DataLib()).ProcessData(Database.Parameters(("PPFAccoID", account),
                 ("StartDate", new DateTime(2026, 2, 1)))));
+            DataTable withTransaction = Database.Report(new PPFPassbookReportBL(new DataLib()).ProcessData(Database.Parameters(("PPFAccoID", account),
+                ("StartDate", new DateTime(2026, 2, 1)), ("PPFTranID", interest))));
 
             Assert.Equal(new object[] { 700m, 750m }, passbook.Rows.Cast<DataRow>().Select(row => row["Balance"]));
+            Assert.Equal(new object[] { 700m, 750m }, withTransaction.Rows.Cast<DataRow>().Select(row => row["Balance"]));
         }
 
         [Fact]

@@ -99,7 +99,6 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
                     if (primaryKey == DBNull.Value)
                     {
                         primaryKey = Insert(transaction, table, key, masterRow);
-                        masterRow[key] = primaryKey;
                     }
                     else if (!Update(transaction, masterRow))
                     {
@@ -110,6 +109,8 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
                         ReplaceDetails(transaction, primaryKey, detailData);
                     }
                     transaction.Commit();
+                    // A new row gets its key only once it is saved, so a failed save can be retried.
+                    masterRow[key] = primaryKey;
                     return true;
                 }
             }

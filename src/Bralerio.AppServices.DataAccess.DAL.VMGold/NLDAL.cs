@@ -15,7 +15,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
     {
         /// <summary>
         /// The PPF transactions (t) with their account (a) and member (m), and the clauses that
-        /// keep those of the member, group, account and transaction asked for.
+        /// keep those of the member, group and account asked for, and of the transaction.
         /// </summary>
         internal const string PPFJoins = " FROM PPFTransaction t JOIN PPFAccount a ON a.PPFAccoID = t.PPFAccoID JOIN Members m ON m.MembID = a.MembID";
 
@@ -25,8 +25,9 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
         /// </summary>
         internal const string PPFSignedAmount = "CASE WHEN t.TranType = 'W' THEN -t.Amount ELSE t.Amount END";
 
-        internal static readonly string PPFFilter = " WHERE " + QueryParameters.MemberFilter + " AND " + QueryParameters.Filter("a.PPFAccoID", "PPFAccoID")
-            + " AND " + QueryParameters.Filter("t.PPFTranID", "PPFTranID");
+        internal static readonly string PPFAccountFilter = " WHERE " + QueryParameters.MemberFilter + " AND " + QueryParameters.Filter("a.PPFAccoID", "PPFAccoID");
+
+        internal static readonly string PPFFilter = PPFAccountFilter + " AND " + QueryParameters.Filter("t.PPFTranID", "PPFTranID");
 
         internal static readonly string PPFTransactionRows = "SELECT t.PPFTranID, a.PPFAccoID, a.AccoNumb, m.FullName, t.RefeNumb, t.TranDate, t.TranType, t.Amount"
             + PPFJoins + PPFFilter + " AND " + QueryParameters.DateFilter("t.TranDate") + " ORDER BY a.AccoNumb, t.TranDate, t.PPFTranID";

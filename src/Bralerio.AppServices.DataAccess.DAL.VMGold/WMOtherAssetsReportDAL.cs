@@ -26,12 +26,12 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
 
         /// <summary>
         /// The events held in the records: deposits and PPF accounts maturing, policies renewed,
-        /// of the member and group asked for.
+        /// of the member and group asked for. A record with no date holds no event.
         /// </summary>
         private static readonly string Events = "SELECT e.*, m.FullName FROM (SELECT 'Deposit maturity' AS EventType, f.MembID, f.RefeNumb AS RecoNumb, f.MatuDate AS EventDate, f.Amount FROM FixedTerm f"
             + " UNION ALL SELECT 'Policy renewal', p.MembID, p.PoliNumb, p.RenewDate, p.SumAssu FROM NLPolicy p"
             + " UNION ALL SELECT 'PPF maturity', a.MembID, a.AccoNumb, a.MatuDate, NULL FROM PPFAccount a) e JOIN Members m ON m.MembID = e.MembID"
-            + " WHERE " + QueryParameters.MemberFilter;
+            + " WHERE e.EventDate IS NOT NULL AND " + QueryParameters.MemberFilter;
 
         private const string UnitsIn = "CASE WHEN t.TranType = 'B' THEN t.Units ELSE -t.Units END";
 
@@ -113,7 +113,9 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
                         + " (SELECT COALESCE(SUM(d.Amount), 0) FROM PrivateEquityDetail d WHERE d.PrivEquiID = p.PrivEquiID AND d.TranType = 'I') AS InveAmount, p.CurrValue, p.ValuDate"
                         + " FROM PrivateEquity p JOIN Members m ON m.MembID = p.MembID WHERE " + QueryParameters.MemberFilter + " ORDER BY m.FullName, p.CompName, p.PrivEquiID");
                 case WMREOtherAssets.FixedTermInvestment:
-                    return ("FixedTermInvestment", "SELECT f.FixeTermID, m.MembID, m.FullName, f.InveID, f.RefeNumb, f.Amount, f.InteRate, f.ScheType, f.InveScheType, f.IntallmentAmount, f.DepoFreq,"
+                    return ("FixedTermInvestment", "SELECT f.FixeTermID, m.MembID, m.FullName, f.InveID, f.RefeNumb, f.Amount, f.InteRate, f.ScheType, f.InveScheType, f.IntallmentAmount,"
+                        // The report counts no instalments for DepoFreq '0', which a deposit with none gets.
+                        + " COALESCE(f.DepoFreq, '0') AS DepoFreq,"
                         + " f.InveDate AS \"Invested On\", f.MatuDate AS \"Maturity Date\", f.PaidUpto FROM FixedTerm f JOIN Members m ON m.MembID = f.MembID"
                         + " WHERE " + QueryParameters.MemberFilter + " AND " + QueryParameters.DateFilter("f.InveDate") + " ORDER BY m.FullName, f.InveDate, f.FixeTermID");
                 case WMREOtherAssets.FTInvestmentMaturity:
@@ -129,11 +131,11 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
                     return ("PPFChallan", NLDAL.PPFTransactionInstruments + " AND t.TranType = 'D' ORDER BY t.PPFTranID, d.PPFTranDetaID");
                 case WMREOtherAssets.PPF_Passbook_Reports:
                     // The balance runs over all of an account's transactions, so those before
-                    // StartDate count in it.
+                    // StartDate count in it, and no PPFTranID narrows it.
                     return ("PPFPassbook", "SELECT * FROM (SELECT a.PPFAccoID, a.AccoNumb, m.FullName, t.PPFTranID, t.RefeNumb, t.TranDate, t.TranType,"
                         + " CASE WHEN t.TranType = 'W' THEN 0 ELSE t.Amount END AS Credit, CASE WHEN t.TranType = 'W' THEN t.Amount ELSE 0 END AS Debit,"
                         + " SUM(" + NLDAL.PPFSignedAmount + ") OVER (PARTITION BY a.PPFAccoID ORDER BY t.TranDate, t.PPFTranID) AS Balance"
-                        + NLDAL.PPFJoins + NLDAL.PPFFilter + " AND " + QueryParameters.Filter("t.TranDate", "EndDate", "<=") + ") passbook"
+                        + NLDAL.PPFJoins + NLDAL.PPFAccountFilter + " AND " + QueryParameters.Filter("t.TranDate", "EndDate", "<=") + ") passbook"
                         + " WHERE " + QueryParameters.Filter("passbook.TranDate", "StartDate", ">=") + " ORDER BY passbook.AccoNumb, passbook.PPFAccoID, passbook.TranDate, passbook.PPFTranID");
                 default:
                     throw new NotSupportedException("The report " + report + " is not served.");
