@@ -20,7 +20,9 @@ namespace Bralerio.AppServices.Tests
                 ("J23-M", (object)2, (object)DBNull.Value, 1000m, (object)"M", new DateTime(2026, 1, 15), new DateTime(2026, 4, 15)),
                 ("J23-Q", DBNull.Value, "R", 5000m, "Q", new DateTime(2026, 1, 1), new DateTime(2026, 12, 31)),
                 ("J23-FD", DBNull.Value, DBNull.Value, 0m, "0", new DateTime(2026, 1, 1), new DateTime(2027, 1, 1)),
-                ("J23-NF", 2, DBNull.Value, 1000m, DBNull.Value, new DateTime(2026, 1, 1), new DateTime(2027, 1, 1))
+                ("J23-NF", 2, DBNull.Value, 1000m, DBNull.Value, new DateTime(2026, 1, 1), new DateTime(2027, 1, 1)),
+                ("J23-EF", 2, DBNull.Value, 1000m, "", new DateTime(2026, 1, 1), new DateTime(2027, 1, 1)),
+                ("J23-PM", 2, DBNull.Value, 1000m, "M", new DateTime(2026, 6, 1), new DateTime(2026, 4, 1))
             })
             {
                 DataRow deposit = FixedTermTests.SaveDeposit(member, 900001, reference, 10000m, 7m, new DateTime(2026, 1, 1), matures);
@@ -35,8 +37,8 @@ namespace Bralerio.AppServices.Tests
             DataTable report = Database.Report(new FixedTermInvestmentReportBL(new DataLib()).ProcessData(Database.Parameters(("MembID", member))));
 
             // Monthly: 15 Jan to 15 Apr is four instalments, one paid; quarterly: 1 Jan, Apr, Jul
-            // and Oct, one paid; with no frequency none is counted, and the one paid is still taken off.
-            Assert.Equal(new[] { ("J23-M", "3000"), ("J23-Q", "15000"), ("J23-FD", "--"), ("J23-NF", "-1000") },
+            // and Oct, one paid; with no or an empty frequency, or paid up past maturity, none is due.
+            Assert.Equal(new[] { ("J23-M", "3000"), ("J23-Q", "15000"), ("J23-FD", "--"), ("J23-NF", "0"), ("J23-EF", "0"), ("J23-PM", "0") },
                 report.Rows.Cast<DataRow>().Select(row => ((string)row["RefeNumb"], (string)row["RemainingAmount"])));
         }
 

@@ -91,7 +91,7 @@ namespace Bralerio.AppServices.DataAccess.DAL.VMGold
                     // purchase lots in turn and keeps those from StartDate on. The purchase
                     // columns stay empty until a lot is matched.
                     return ("StockCapitalGainsTable", "SELECT t.TranID, m.MembID, m.ShorName, m.GrouID, g.GrouCode, g.GrouName, d.DemaAccoID, d.DemaAccoNumb, t.TranDate AS RedeemDate, t.Amount AS RedeemAmount,"
-                        + " t.Units AS RedeemUnits, t.Amount / t.Units AS SaleRate, NULL::timestamp AS PurcDate, NULL::numeric AS Amount, NULL::numeric AS PurcUnit, NULL::numeric AS PurcRate,"
+                        + " t.Units AS RedeemUnits, t.Amount / NULLIF(t.Units, 0) AS SaleRate, NULL::timestamp AS PurcDate, NULL::numeric AS Amount, NULL::numeric AS PurcUnit, NULL::numeric AS PurcRate,"
                         + " NULL::numeric AS LongTerm, NULL::numeric AS ShortTerm, s.ScriID, s.ScriFullName, COALESCE(t.STT, 0) AS STT, NULL::int AS Days,"
                         + " m.MembInde, m.landLine, m.Mobile, m.ConsAddr, m.BusiEmai, COALESCE(t.Brokerage, 0) AS RedeemBrokerage"
                         + StockJoins + " LEFT JOIN Groups g ON g.GrouID = m.GrouID" + StockFilter + " AND t.TranType = 'S' AND " + QueryParameters.Filter("t.TranDate", "EndDate", "<=")

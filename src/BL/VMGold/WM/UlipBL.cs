@@ -60,8 +60,9 @@ namespace Bralerio.AppServices.BL.VMGold.WM
                 dalFactory = new NLDALFactory(dataLibrary);
                 nLDAL = dalFactory.GetOTDEMasterDAL(DALFactoryClassList.ULIP);
                 dataSet = nLDAL.GetDetailsData(parameters);
-                // Errors raised while reshaping, such as a missing ForReport parameter, are
-                // swallowed, and the data set is returned in whatever state it has reached.
+                // An error raised before reshaping, such as a missing ForReport parameter, is
+                // swallowed and the raw data set returned; one raised while reshaping, after the
+                // first table is removed, is passed on.
                 try
                 {
                     // The result is reshaped only when the ForReport parameter reads "R"; any
@@ -81,6 +82,8 @@ namespace Bralerio.AppServices.BL.VMGold.WM
                 }
                 catch
                 {
+                    if (oldTable != null)
+                        throw;
                 }
 
                 return dataSet;

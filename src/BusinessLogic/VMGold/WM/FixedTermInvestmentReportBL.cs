@@ -86,7 +86,9 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
                                         pandDate = Convert.ToDateTime(dr["PaidUpto"]);
                                     }
 
-                                    if (freq != "0")
+                                    // Only the frequencies the switch below advances are counted;
+                                    // any other, such as "0" or an empty one, counts none.
+                                    if (freq == "M" || freq == "Q" || freq == "H" || freq == "Y")
                                     {
 
                                         // Counts instalment dates from the paid-up date through
@@ -117,8 +119,9 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
                                     }
                                     // The instalment on the paid-up date is already paid, so one
                                     // instalment is subtracted. In the example above, 4000 - 1000
-                                    // = 3000 is still due.
-                                    totalPiad -= paidUpto;
+                                    // = 3000 is still due. When none was counted, none is due.
+                                    if (totalPiad > 0)
+                                        totalPiad -= paidUpto;
                                     dr["RemainingAmount"] = Convert.ToString(totalPiad);
                                     break;
                                 default: dr["RemainingAmount"] = "--";

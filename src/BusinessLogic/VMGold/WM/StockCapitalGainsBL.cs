@@ -88,12 +88,11 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
                 foreach (DataRow drcoup in objDScoupon.Tables["StockCapitalGainsTable"].Rows)
                 {
                     // STT and RedeemUnits arrive as text or null; an empty value counts as zero. A
-                    // zero RedeemUnits later causes a divide-by-zero when the sale rate or the
-                    // per-unit STT share is worked out.
+                    // zero RedeemUnits gives a zero sale rate and matches no purchase lot.
                     decTotalAmount = Convert.ToDecimal(String.IsNullOrEmpty(drcoup["STT"].ToString()) ? 0 : Convert.ToDecimal(drcoup["STT"].ToString()));
                     decTotalUnits = Convert.ToDecimal(String.IsNullOrEmpty(drcoup["RedeemUnits"].ToString()) ? 0 : Convert.ToDecimal(drcoup["RedeemUnits"].ToString()));
 
-                    if(drcoup["SaleRate"] ==DBNull.Value)
+                    if(drcoup["SaleRate"] ==DBNull.Value || decTotalUnits == 0)
                     {
                         decSalRate = 0;
                     }
@@ -164,7 +163,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
                     decAmount = 0;
                     decAdjUnits = 0;
                     decReMaterial = 0;
-                    decTotalRedeemAmount = Convert.ToDecimal(drcoup["RedeemUnits"]);
+                    decTotalRedeemAmount = decTotalUnits;
 
                     // Lots are taken oldest first by TranDate, so the earliest purchase is matched
                     // first. Lots with no balance left are excluded.
