@@ -10,10 +10,9 @@ namespace Bralerio.AppServices.Tests
 {
     public class FixedTermTests
     {
-        internal static DataRow SaveDeposit(int member, int investment, string reference, decimal amount, decimal rate, DateTime invested, DateTime? matures)
+        private static DataRow NewDeposit(int member, int investment, string reference, decimal amount, decimal rate, DateTime invested, DateTime? matures)
         {
-            FixedTermBL fixedTerm = new FixedTermBL(new DataLib());
-            DataRow deposit = fixedTerm.GetMasterRow(0);
+            DataRow deposit = new FixedTermBL(new DataLib()).GetMasterRow(0);
             deposit["MembID"] = member;
             deposit["InveID"] = investment;
             deposit["RefeNumb"] = reference;
@@ -21,7 +20,13 @@ namespace Bralerio.AppServices.Tests
             deposit["InteRate"] = rate;
             deposit["InveDate"] = invested;
             deposit["MatuDate"] = (object)matures ?? DBNull.Value;
-            Assert.True(fixedTerm.SaveMasterDetail(deposit, null));
+            return deposit;
+        }
+
+        internal static DataRow SaveDeposit(int member, int investment, string reference, decimal amount, decimal rate, DateTime invested, DateTime? matures)
+        {
+            DataRow deposit = NewDeposit(member, investment, reference, amount, rate, invested, matures);
+            Assert.True(new FixedTermBL(new DataLib()).SaveMasterDetail(deposit, null));
             return deposit;
         }
 
@@ -29,13 +34,7 @@ namespace Bralerio.AppServices.Tests
         public void DepositIsSavedReadBackFoundAsDuplicateAndDeleted()
         {
             FixedTermBL fixedTerm = new FixedTermBL(new DataLib());
-            DataRow deposit = fixedTerm.GetMasterRow(0);
-            deposit["MembID"] = Database.AddMember("FT1");
-            deposit["InveID"] = 11;
-            deposit["RefeNumb"] = "FT1-001";
-            deposit["Amount"] = 50000m;
-            deposit["InveDate"] = new DateTime(2026, 2, 1);
-            deposit["MatuDate"] = new DateTime(2027, 2, 1);
+            DataRow deposit = NewDeposit(Database.AddMember("FT1"), 11, "FT1-001", 50000m, 7m, new DateTime(2026, 2, 1), new DateTime(2027, 2, 1));
             DataSet detail = fixedTerm.GetDetailData(0);
             DataRow interest = detail.Tables["FixedTermDetail"].NewRow();
             interest["TranDate"] = new DateTime(2026, 8, 1);
@@ -64,12 +63,7 @@ namespace Bralerio.AppServices.Tests
         public void FailedSaveLeavesTheRowNewSoItsRetryIsSaved()
         {
             FixedTermBL fixedTerm = new FixedTermBL(new DataLib());
-            DataRow deposit = fixedTerm.GetMasterRow(0);
-            deposit["MembID"] = Database.AddMember("FT3");
-            deposit["InveID"] = 11;
-            deposit["RefeNumb"] = "FT3-001";
-            deposit["Amount"] = 20000m;
-            deposit["InveDate"] = new DateTime(2026, 3, 1);
+            DataRow deposit = NewDeposit(Database.AddMember("FT3"), 11, "FT3-001", 20000m, 7m, new DateTime(2026, 3, 1), null);
             DataSet detail = fixedTerm.GetDetailData(0);
             DataRow payment = detail.Tables["FixedTermDetail"].Rows.Add();
             payment["TranDate"] = new DateTime(2026, 4, 1);
