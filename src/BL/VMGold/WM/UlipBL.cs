@@ -6,7 +6,6 @@ using Bralerio.Shared.Report;
 using SharedLibrary = Bralerio.Shared.VMGold;
 using DataAccessIDAL = Bralerio.AppServices.DataAccess.IDAL;
 using DataAccessDALFactory = Bralerio.AppServices.DataAccess.DALFactory;
-using BusinessLayer = Bralerio.AppServices.DataAccess.IDAL.VMGold.WM;
 using Bralerio.Shared.VMGold.WM;
 using Bralerio.AppServices.DataAccess.IDAL.VMGold.WM;
 using Bralerio.AppServices.DataAccess.DALFactory.VMGold.WM;
@@ -129,7 +128,6 @@ namespace Bralerio.AppServices.BL.VMGold.WM
                 dt.Columns["MemberFundValue"].DefaultValue = 0;
                 dt.Columns.Add("GroupFundValue", typeof(double));
                 dt.Columns["GroupFundValue"].DefaultValue = 0;                
-                dv = new DataView();
                 dv = dtFinalData.DefaultView;
                 // The distinct (FundID, PoliKey) pairs produce one output row per fund held in
                 // each policy, whatever the number of source rows.

@@ -4,7 +4,6 @@ using Bralerio.Shared.Report;
 using SharedLibrary = Bralerio.Shared.VMGold;
 using DataAccessIDAL = Bralerio.AppServices.DataAccess.IDAL;
 using DataAccessDALFactory = Bralerio.AppServices.DataAccess.DALFactory;
-using BusinessLayer = Bralerio.AppServices.DataAccess.IDAL.VMGold.WM;
 
 namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
 {

@@ -1,7 +1,6 @@
 using Bralerio.Shared.DataAccess;
 using DataAccessIDAL = Bralerio.AppServices.DataAccess.IDAL;
 using DataAccessDALFactory = Bralerio.AppServices.DataAccess.DALFactory;
-using BusinessLayer = Bralerio.AppServices.DataAccess.IDAL.VMGold.WM;
 using System.Data;
 using Bralerio.Shared.Report;
 using SharedLibrary = Bralerio.Shared.VMGold;

@@ -15,7 +15,6 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
     public class DematAccountBL
     {
         DataLib DataLibrary;
-        IDEMasterDAL iDEMasterDAL = null;
 
         public DematAccountBL(DataLib dataLibrary)
         {
@@ -24,8 +23,6 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
         #region Private Functions
         private IDEMasterDAL CreateDALInstance()
         {
-            // This local hides the field of the same name. The field is never assigned in this
-            // class.
             IDEMasterDAL iDEMasterDAL = null;
             OtherAssetsDALFactory otherAssetsDALFactory = null;
             try

@@ -35,9 +35,9 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
                 fiSingleInvestmentDAL = CreateDALInstance();
                 return fiSingleInvestmentDAL.GetFISingleInvestmentRate(scheCode, investmentDate);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                throw ex;
+                throw;
             }
         }
 

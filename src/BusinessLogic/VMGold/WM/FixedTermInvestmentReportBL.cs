@@ -28,9 +28,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
             DataMember dataMember = null;
             IProcessReportData iDAL = null;
             DataSet processedDataSet = null;
-            DataTable dt = null;
             int paidUpto = 0;
-            int remainingAmount = 0;
             int totalPiad = 0;
             int scheType = 0;
 

@@ -92,7 +92,6 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
         /// </summary>
         public DataTable GetPPFAccountMaturityDetails(DBParameters parameters)
         {
-            DataTable ppfAccountMaturityTable = null;
             IPPFAccountMaturityReportDAL ppfAccountMaturityDAL = null;
             try
             {
@@ -133,14 +132,8 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
         public System.Data.DataTable GetData(DBParameters dbParams)
         {
             int currentPageIndex = 0;
-            long recordCount = 0;
-            int pageSize = 1;
             System.Data.DataTable filterQueryTable = null;
-            System.Data.DataTable paymentTable = null;
             System.Data.DataTable viewTable = null;
-            System.Data.DataRow paymentRow = null;
-            int firstPositivePageNumber = 1;
-            bool endList = true;
             bool isStructureOnly = false;
             string orderByColumn = null;
             string ascendingOrDescending = string.Empty;
@@ -159,14 +152,10 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
                 ascendingOrDescending = Convert.ToString(dbParams["OrderBy"].Value);
 
 
-                paymentTable = new System.Data.DataTable();
                 te = new TableViewBL();
                 // The numeric arguments are passed through unchanged to the page-view call, along
                 // with the page index, filter and sort order.
                 viewTable  = te.GetTablePageView(313, ApplicationName.BraleRio, currentPageIndex, 33, filterQueryTable, orderByColumn, ascendingOrDescending);
-
-                int colCount = viewTable.Columns.Count;
-                string colname = viewTable.Columns[colCount - 1].ColumnName.ToString();
 
                 // The new bool column defaults to false and is moved to ordinal 0, so every other
                 // column's index shifts up by one; rows added later start unchecked.

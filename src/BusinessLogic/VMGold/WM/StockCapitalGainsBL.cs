@@ -49,7 +49,6 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
             DataTable objDTCap = null;
             int intDemaAccoID = 0;
             int intMembID = 0;
-            DateTime tmpMatuDate = new DateTime(1900, 01, 01);
             Decimal decTotalAmount = 0;
             Decimal decTotalUnits = 0;
             Decimal decPurcRate = 0;
@@ -89,8 +88,8 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
                 {
                     // STT and RedeemUnits arrive as text or null; an empty value counts as zero. A
                     // zero RedeemUnits gives a zero sale rate and matches no purchase lot.
-                    decTotalAmount = Convert.ToDecimal(String.IsNullOrEmpty(drcoup["STT"].ToString()) ? 0 : Convert.ToDecimal(drcoup["STT"].ToString()));
-                    decTotalUnits = Convert.ToDecimal(String.IsNullOrEmpty(drcoup["RedeemUnits"].ToString()) ? 0 : Convert.ToDecimal(drcoup["RedeemUnits"].ToString()));
+                    decTotalAmount = String.IsNullOrEmpty(drcoup["STT"].ToString()) ? 0 : Convert.ToDecimal(drcoup["STT"].ToString());
+                    decTotalUnits = String.IsNullOrEmpty(drcoup["RedeemUnits"].ToString()) ? 0 : Convert.ToDecimal(drcoup["RedeemUnits"].ToString());
 
                     if(drcoup["SaleRate"] ==DBNull.Value || decTotalUnits == 0)
                     {
@@ -158,7 +157,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
                     }
                     else
                     {
-                        dataRows = objDTRStransactions.Select("DemaAccoID = " + Convert.ToInt32(drcoup["DemaAccoID"]) + "" + "");
+                        dataRows = objDTRStransactions.Select("DemaAccoID = " + Convert.ToInt32(drcoup["DemaAccoID"]));
                     }
                     decAmount = 0;
                     decAdjUnits = 0;
@@ -257,7 +256,6 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
                                 // negative.
                                 decLongShortTerm = decAmount * decAdjUnits;
                             }
-                            tmpMatuDate = Convert.ToDateTime(drcoup["RedeemDate"]);
                             tsDays = Convert.ToDateTime(drcoup["RedeemDate"]).Subtract(Convert.ToDateTime(drow["TranDate"]));
                             // The holding period counts both the purchase day and the sale day. A
                             // sale 365 days after purchase counts 366 and is long term; one 364
@@ -299,8 +297,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
                 // The date is compared as dd-MMM-yyyy text inside the filter expression.
                 drNewrow = objDTCap.Select("RedeemDate >='" + Convert.ToDateTime(parameters.Item("StartDate").Value).ToString("dd-MMM-yyyy") + "'", "MembInde, DemaAccoID, ScriID, RedeemDate");
 
-                DataTable objdt = new DataTable();
-                objdt = objDTCap.Clone();
+                DataTable objdt = objDTCap.Clone();
                 foreach (DataRow dsrw in drNewrow)
                 {
                     // Columns are copied by position, so this assumes the source table has exactly

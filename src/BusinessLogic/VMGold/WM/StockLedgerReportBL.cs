@@ -54,11 +54,8 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
         /// </summary>
         public DataSet GetDetailsData(ProcessParameters parameters)
         {
-            DataMembers objDms = null;
-
             try
             {
-                objDms = new DataMembers();
                 return GetSTLedgerDetailsData(parameters);
             }
             catch
