@@ -48,12 +48,12 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
         /// </summary>
         private IFISingleInvestment CreateDALInstance()
         {
-            IFISingleInvestment deFinlLongNonLiquidDAL = null;
-            FISingleInvestmentDALFactory deFinlLongNonLiquidDALFactory = null;
+            IFISingleInvestment fiSingleInvestmentDAL = null;
+            FISingleInvestmentDALFactory fiSingleInvestmentDALFactory = null;
             try
             {
-                deFinlLongNonLiquidDALFactory = new FISingleInvestmentDALFactory(dataLibrary);
-                deFinlLongNonLiquidDAL = deFinlLongNonLiquidDALFactory.GetfiSingleInvestmentDAL(dataLibrary);
+                fiSingleInvestmentDALFactory = new FISingleInvestmentDALFactory(dataLibrary);
+                fiSingleInvestmentDAL = fiSingleInvestmentDALFactory.GetfiSingleInvestmentDAL(dataLibrary);
             }
             catch
             {
@@ -61,9 +61,9 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
             }
             finally
             {
-                deFinlLongNonLiquidDALFactory = null;
+                fiSingleInvestmentDALFactory = null;
             }
-            return deFinlLongNonLiquidDAL;
+            return fiSingleInvestmentDAL;
         }
         #endregion
     }

@@ -52,20 +52,20 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
 
         private IProcessReportData CreateDALInstance()
         {
-            IProcessReportData deLockerReportDAL = null;
-            WMOtherAssestsReportDALFactory deLockerReportDALFactory = null;
+            IProcessReportData reportDAL = null;
+            WMOtherAssestsReportDALFactory reportDALFactory = null;
             try
             {
-                deLockerReportDALFactory = new WMOtherAssestsReportDALFactory(dataLibrary);
+                reportDALFactory = new WMOtherAssestsReportDALFactory(dataLibrary);
                 // FTInvestmentMaturity selects the maturity report query within the shared
                 // other-assets report factory.
-                deLockerReportDAL = deLockerReportDALFactory.GetWMOtherAssestsDAL(WMREOtherAssets.FTInvestmentMaturity);
+                reportDAL = reportDALFactory.GetWMOtherAssestsDAL(WMREOtherAssets.FTInvestmentMaturity);
             }
             catch
             {
                 throw;
             }
-            return deLockerReportDAL;
+            return reportDAL;
         }
         #endregion
     }

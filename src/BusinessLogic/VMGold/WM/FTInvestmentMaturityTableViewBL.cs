@@ -42,18 +42,18 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
 
         private IFTInvestmentMaturityTableViewDAL CreateDALInstance()
         {
-            IFTInvestmentMaturityTableViewDAL deCustomerTableViewDAL = null;
-            FTInvestmentMaturityTableViewDALFactory deCustomerTableViewDALFactory = null;
+            IFTInvestmentMaturityTableViewDAL ftInvestmentMaturityTableViewDAL = null;
+            FTInvestmentMaturityTableViewDALFactory ftInvestmentMaturityTableViewDALFactory = null;
             try
             {
-                deCustomerTableViewDALFactory = new FTInvestmentMaturityTableViewDALFactory(dataLibrary);
-                deCustomerTableViewDAL = deCustomerTableViewDALFactory.GetFTInvestmentMaturityTableViewDAL(dataLibrary);
+                ftInvestmentMaturityTableViewDALFactory = new FTInvestmentMaturityTableViewDALFactory(dataLibrary);
+                ftInvestmentMaturityTableViewDAL = ftInvestmentMaturityTableViewDALFactory.GetFTInvestmentMaturityTableViewDAL(dataLibrary);
             }
             catch
             {
                 throw;
             }
-            return deCustomerTableViewDAL;
+            return ftInvestmentMaturityTableViewDAL;
         }
         #endregion
 

@@ -149,18 +149,18 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
         /// </summary>
         private IProcessReportData CreateDALInstance()
         {
-            IProcessReportData deLockerReportDAL = null;
-            WMOtherAssestsReportDALFactory deLockerReportDALFactory = null;
+            IProcessReportData reportDAL = null;
+            WMOtherAssestsReportDALFactory reportDALFactory = null;
             try
             {
-                deLockerReportDALFactory = new WMOtherAssestsReportDALFactory(dataLibrary);
-                deLockerReportDAL = deLockerReportDALFactory.GetWMOtherAssestsDAL(WMREOtherAssets.FixedTermInvestment);
+                reportDALFactory = new WMOtherAssestsReportDALFactory(dataLibrary);
+                reportDAL = reportDALFactory.GetWMOtherAssestsDAL(WMREOtherAssets.FixedTermInvestment);
             }
             catch
             {
                 throw;
             }
-            return deLockerReportDAL;
+            return reportDAL;
         }
         #endregion
     }

@@ -121,14 +121,14 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
         #region Private Functions
         private IDEMasterDetailDAL CreateDALInstance()
         {
-            IDEMasterDetailDAL deFinlShortNonLiquidDAL = null;
-            OtherAssetsDALFactory deFinlShortNonLiquidDALFactory = null;
+            IDEMasterDetailDAL investmentSchemeDAL = null;
+            OtherAssetsDALFactory otherAssetsDALFactory = null;
             try
             {
-                deFinlShortNonLiquidDALFactory = new OtherAssetsDALFactory(dataLibrary);
+                otherAssetsDALFactory = new OtherAssetsDALFactory(dataLibrary);
                 // LongNL selects the master-detail implementation used by every master-detail
                 // method in this class.
-                deFinlShortNonLiquidDAL = deFinlShortNonLiquidDALFactory.GetOTDEMasterDetailDAL(WMDEMasterDetail.OT_InvestmentScheme_LongNL);
+                investmentSchemeDAL = otherAssetsDALFactory.GetOTDEMasterDetailDAL(WMDEMasterDetail.OT_InvestmentScheme_LongNL);
             }
             catch
             {
@@ -136,9 +136,9 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
             }
             finally
             {
-                deFinlShortNonLiquidDALFactory = null;
+                otherAssetsDALFactory = null;
             }
-            return deFinlShortNonLiquidDAL;
+            return investmentSchemeDAL;
         }
         #endregion
     }

@@ -51,15 +51,15 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
         {
             // Starts null; it only leaves null if the factory call returns without throwing.
             IProcessReportData objDAL = null;
-            WMOtherAssestsReportDALFactory allEssetEventReportDALFactory = null;
+            WMOtherAssestsReportDALFactory allAssetEventReportDALFactory = null;
             try
             {
                 // A new factory is built on each call, so each report run gets its own DAL object
                 // tied to the current data library.
-                allEssetEventReportDALFactory = new WMOtherAssestsReportDALFactory(dataLibrary);
+                allAssetEventReportDALFactory = new WMOtherAssestsReportDALFactory(dataLibrary);
                 // The enum member picks which report DAL the factory returns; another member would
                 // feed this report with another report's data.
-                objDAL = allEssetEventReportDALFactory.GetWMOtherAssestsDAL(WMREOtherAssets.Outstanding_Event_Details_OpeninReport);
+                objDAL = allAssetEventReportDALFactory.GetWMOtherAssestsDAL(WMREOtherAssets.Outstanding_Event_Details_OpeninReport);
             }
             catch
             {

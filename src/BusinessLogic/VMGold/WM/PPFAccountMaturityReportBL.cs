@@ -111,14 +111,14 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
         /// </summary>
         public int GetPPFAccountMaturityRecordCount(DBParameters parameters)
         {
-            IPPFAccountMaturityReportDAL IPPFAccountMaturityDAL = null;
+            IPPFAccountMaturityReportDAL ppfAccountMaturityDAL = null;
 
             try
             {
-                IPPFAccountMaturityDAL = this.CreateDALInstance();
+                ppfAccountMaturityDAL = this.CreateDALInstance();
                 // The count comes from the DAL for the same parameters, so filters must match the
                 // page query for paging to line up.
-                return IPPFAccountMaturityDAL.GetPPFAccountMaturityRecordCount(parameters);
+                return ppfAccountMaturityDAL.GetPPFAccountMaturityRecordCount(parameters);
             }
             catch
             {
@@ -138,7 +138,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
             string orderByColumn = null;
             string ascendingOrDescending = string.Empty;
 
-            TableViewBL te = null;
+            TableViewBL tableViewBL = null;
 
             try
             {
@@ -152,10 +152,10 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
                 ascendingOrDescending = Convert.ToString(dbParams["OrderBy"].Value);
 
 
-                te = new TableViewBL();
+                tableViewBL = new TableViewBL();
                 // The numeric arguments are passed through unchanged to the page-view call, along
                 // with the page index, filter and sort order.
-                viewTable  = te.GetTablePageView(313, ApplicationName.BraleRio, currentPageIndex, 33, filterQueryTable, orderByColumn, ascendingOrDescending);
+                viewTable  = tableViewBL.GetTablePageView(313, ApplicationName.BraleRio, currentPageIndex, 33, filterQueryTable, orderByColumn, ascendingOrDescending);
 
                 // The new bool column defaults to false and is moved to ordinal 0, so every other
                 // column's index shifts up by one; rows added later start unchecked.

@@ -70,14 +70,14 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
         /// </summary>
         public DataTable GetPPFTransaction(DBParameters parameters)
         {
-            IPPFTransactionReportDAL ppfAccountMaturityDAL = null;
+            IPPFTransactionReportDAL ppfTransactionReportDAL = null;
             try
             {
                 // Every method gets its own DAL instance; nothing is shared between calls.
-                ppfAccountMaturityDAL = this.CreateDALInstance();
+                ppfTransactionReportDAL = this.CreateDALInstance();
 
                 // The table comes straight from the DAL, so its shape is set there.
-                return ppfAccountMaturityDAL.GetPPFTransaction(parameters);
+                return ppfTransactionReportDAL.GetPPFTransaction(parameters);
             }
             catch
             {
@@ -90,13 +90,13 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
         /// </summary>
         public DataTable GetPPFDetailTrans(DBParameters parameters)
         {
-            IPPFTransactionReportDAL ppfAccountMaturityDAL = null;
+            IPPFTransactionReportDAL ppfTransactionReportDAL = null;
             try
             {
-                ppfAccountMaturityDAL = this.CreateDALInstance();
+                ppfTransactionReportDAL = this.CreateDALInstance();
 
                 // Same DAL type as GetPPFTransaction, but this call returns the detail rows.
-                return ppfAccountMaturityDAL.GetPPFDetailTrans(parameters);
+                return ppfTransactionReportDAL.GetPPFDetailTrans(parameters);
             }
             catch
             {
@@ -109,14 +109,14 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
         /// </summary>
         public DataTable ProcessData(DBParameters parameters)
         {
-            IPPFTransactionReportDAL ppfAccountMaturityDAL = null;
+            IPPFTransactionReportDAL ppfTransactionReportDAL = null;
             try
             {
-                ppfAccountMaturityDAL = this.CreateDALInstance();
+                ppfTransactionReportDAL = this.CreateDALInstance();
 
                 // Returns a DataTable, unlike the report classes whose ProcessData returns
                 // DataMembers.
-                return ppfAccountMaturityDAL.ProcessData(parameters);
+                return ppfTransactionReportDAL.ProcessData(parameters);
             }
             catch
             {

@@ -43,14 +43,14 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
         private IProcessReportData CreateDALInstance()
         {
             IProcessReportData objDAL = null;
-            WMOtherAssestsReportDALFactory allEssetEventReportDALFactory = null;
+            WMOtherAssestsReportDALFactory allAssetEventReportDALFactory = null;
             try
             {
                 // A new factory per call; nothing is cached between runs.
-                allEssetEventReportDALFactory = new WMOtherAssestsReportDALFactory(dataLibrary);
+                allAssetEventReportDALFactory = new WMOtherAssestsReportDALFactory(dataLibrary);
                 // This enum member decides which report DAL is returned and therefore which data
                 // the portfolio event report shows.
-                objDAL = allEssetEventReportDALFactory.GetWMOtherAssestsDAL(WMREOtherAssets.Portfolio_Event_Details_OpeninReport);
+                objDAL = allAssetEventReportDALFactory.GetWMOtherAssestsDAL(WMREOtherAssets.Portfolio_Event_Details_OpeninReport);
             }
             catch
             {

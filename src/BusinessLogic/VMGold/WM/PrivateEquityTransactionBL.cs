@@ -78,12 +78,12 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
         /// </summary>
         public System.Data.DataRow GetMasterRow(object primarykey)
         {
-            IPrivateEquityTransactionDAL IPrivateEquityTransaction = null;
+            IPrivateEquityTransactionDAL privateEquityTransactionDAL = null;
             try
             {
-                IPrivateEquityTransaction = CreateDALInstance(); 
+                privateEquityTransactionDAL = CreateDALInstance(); 
                 // Each call creates a new DAL, so calls share no state through it.
-                return IPrivateEquityTransaction.GetMasterRow(primarykey);
+                return privateEquityTransactionDAL.GetMasterRow(primarykey);
             }
             catch
             {
@@ -96,11 +96,11 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
         /// </summary>
         public System.Data.DataSet GetDetailData(object primarykey)
         {
-            IPrivateEquityTransactionDAL IPrivateEquityTransaction = null;
+            IPrivateEquityTransactionDAL privateEquityTransactionDAL = null;
             try
             {
-                IPrivateEquityTransaction = CreateDALInstance();
-                return IPrivateEquityTransaction.GetDetailData(primarykey);
+                privateEquityTransactionDAL = CreateDALInstance();
+                return privateEquityTransactionDAL.GetDetailData(primarykey);
             }
             catch
             {
@@ -113,13 +113,13 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
         /// </summary>
         public bool SavePrivateEquityMast(System.Data.DataRow masterRow)
         {
-            IPrivateEquityTransactionDAL IPrivateEquityTransaction = null;
+            IPrivateEquityTransactionDAL privateEquityTransactionDAL = null;
             try
             {
-                IPrivateEquityTransaction = CreateDALInstance();
+                privateEquityTransactionDAL = CreateDALInstance();
                 // Saving the master and saving the detail are separate calls on separate DAL
                 // instances, so the caller decides their order.
-                return IPrivateEquityTransaction.SavePrivateEquityMast(masterRow);
+                return privateEquityTransactionDAL.SavePrivateEquityMast(masterRow);
             }
             catch
             {
@@ -132,12 +132,12 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
         /// </summary>
         public bool SavaPrivateEquityDetail(System.Data.DataRow masterRow)
         {
-            IPrivateEquityTransactionDAL IPrivateEquityTransaction = null;
+            IPrivateEquityTransactionDAL privateEquityTransactionDAL = null;
             try
             {
-                IPrivateEquityTransaction = CreateDALInstance();
+                privateEquityTransactionDAL = CreateDALInstance();
                 // This receives a single row, and the DAL saves it as a detail.
-                return IPrivateEquityTransaction.SavaPrivateEquityDetail(masterRow);
+                return privateEquityTransactionDAL.SavaPrivateEquityDetail(masterRow);
             }
             catch
             {
@@ -150,13 +150,13 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
         /// </summary>
         public bool DeletePrivateEquityDetail(object PrimaryKey)
         {
-            IPrivateEquityTransactionDAL IPrivateEquityTransaction = null;
+            IPrivateEquityTransactionDAL privateEquityTransactionDAL = null;
             try
             {
-                IPrivateEquityTransaction = CreateDALInstance();
+                privateEquityTransactionDAL = CreateDALInstance();
                 // Deleting the detail and deleting the master are separate calls; the caller
                 // decides the order.
-                return IPrivateEquityTransaction.DeletePrivateEquityDetail(PrimaryKey);
+                return privateEquityTransactionDAL.DeletePrivateEquityDetail(PrimaryKey);
             }
             catch
             {
@@ -169,12 +169,12 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
         /// </summary>
         public bool DeletePrivateEquityMast(object PrimaryKey)
         {
-            IPrivateEquityTransactionDAL IPrivateEquityTransaction = null;
+            IPrivateEquityTransactionDAL privateEquityTransactionDAL = null;
             try
             {
-                IPrivateEquityTransaction = CreateDALInstance();
+                privateEquityTransactionDAL = CreateDALInstance();
                 // The DAL's bool result is returned unchanged.
-                return IPrivateEquityTransaction.DeletePrivateEquityMast(PrimaryKey);
+                return privateEquityTransactionDAL.DeletePrivateEquityMast(PrimaryKey);
             }
             catch
             {

@@ -21,19 +21,19 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
 
         private IProcessReportData CreateDALInstance()
         {
-            IProcessReportData objDALMasterDetail = null;
+            IProcessReportData objReportDAL = null;
             WMOtherAssestsReportDALFactory objDALfactory = null;
 
             try
             {
                 objDALfactory = new WMOtherAssestsReportDALFactory(dataLibrary);
-                objDALMasterDetail = objDALfactory.GetWMOtherAssestsDAL(WMREOtherAssets.StockPortfolioValuation);
+                objReportDAL = objDALfactory.GetWMOtherAssestsDAL(WMREOtherAssets.StockPortfolioValuation);
             }
             catch
             {
                 throw;
             }
-            return objDALMasterDetail;
+            return objReportDAL;
         }
 
         /// <summary>
@@ -44,15 +44,15 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
         {
             DataMembers objDms = null;
             DataMember objDm = null;
-            IProcessReportData objCIBLandgains = null;
-            DataSet objDScoupon = null;
+            IProcessReportData objReportDAL = null;
+            DataSet objDSReport = null;
             try
             {
                 objDms = new DataMembers();
                 objDm = new DataMember();
-                objCIBLandgains = CreateDALInstance();
-                objDScoupon = objCIBLandgains.ProcessReportData(parameters);
-                objDm.DataSource = objDScoupon;
+                objReportDAL = CreateDALInstance();
+                objDSReport = objReportDAL.ProcessReportData(parameters);
+                objDm.DataSource = objDSReport;
                 objDm.ReportName = "MainReport";
                 objDm.ReportObjectType = ReportObjectType.Table;
                 objDms.Add(objDm);

@@ -22,19 +22,19 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
 
         private IProcessReportData CreateDALInstance()
         {
-            IProcessReportData objDALMasterDetail = null;
+            IProcessReportData objReportDAL = null;
             WMOtherAssestsReportDALFactory objDALfactory = null;
 
             try
             {
                 objDALfactory = new WMOtherAssestsReportDALFactory(dataLibrary);
-                objDALMasterDetail = objDALfactory.GetWMOtherAssestsDAL(WMREOtherAssets.StockCapitalGain);
+                objReportDAL = objDALfactory.GetWMOtherAssestsDAL(WMREOtherAssets.StockCapitalGain);
             }
             catch
             {
                 throw;
             }
-            return objDALMasterDetail;
+            return objReportDAL;
         }
         /// <summary>
         /// The first query returns the sales. The purchase query is run again for each distinct
@@ -44,8 +44,8 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
         {
             DataMembers objDms = null;
             DataMember objDm = null;
-            IProcessReportData objCIBLandgains = null;
-            DataSet objDScoupon = null;
+            IProcessReportData objReportDAL = null;
+            DataSet objDSReport = null;
             DataTable objDTCap = null;
             int intDemaAccoID = 0;
             int intMembID = 0;
@@ -77,14 +77,14 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
             {
                 objDms = new DataMembers();
                 objDm = new DataMember();
-                objCIBLandgains = CreateDALInstance();
-                objDScoupon = objCIBLandgains.ProcessReportData(parameters);
+                objReportDAL = CreateDALInstance();
+                objDSReport = objReportDAL.ProcessReportData(parameters);
 
-                objDTCap = objDScoupon.Tables["StockCapitalGainsTable"].Clone();
+                objDTCap = objDSReport.Tables["StockCapitalGainsTable"].Clone();
                 objDTCap.TableName = "StockCapitalGainsData";
                 dsReportdata = new DataSet();
 
-                foreach (DataRow drcoup in objDScoupon.Tables["StockCapitalGainsTable"].Rows)
+                foreach (DataRow drcoup in objDSReport.Tables["StockCapitalGainsTable"].Rows)
                 {
                     // STT and RedeemUnits arrive as text or null; an empty value counts as zero. A
                     // zero RedeemUnits gives a zero sale rate and matches no purchase lot.
@@ -144,7 +144,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
                         paraParaemeters = new ProcessParameters();
                         paraParaemeters.Add(new ProcessParameter("IsInwardData", "1"));
                         paraParaemeters.Add(new ProcessParameter("DemaAccoID", Convert.ToInt32(drcoup["DemaAccoID"])));
-                        objDSRStransactions = objCIBLandgains.ProcessReportData(paraParaemeters);
+                        objDSRStransactions = objReportDAL.ProcessReportData(paraParaemeters);
                         objDTRStransactions = objDSRStransactions.Tables["StockPurchaseData"];
                         // BalUnits is the unmatched quantity left in each purchase lot. It is
                         // derived from Units minus adjUnits already recorded on the purchase.

@@ -27,17 +27,17 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
         {
             DataMembers objDms = null;
             DataMember objDm = null;
-            IProcessReportData objCIBLandgains = null;
-            DataSet objDScoupon = null;
+            IProcessReportData objReportDAL = null;
+            DataSet objDSReport = null;
 
             try
             {
                 objDms = new DataMembers();
                 objDm = new DataMember();
-                objCIBLandgains = CreateDALInstance();
-                objDScoupon = objCIBLandgains.ProcessReportData(parameters);
+                objReportDAL = CreateDALInstance();
+                objDSReport = objReportDAL.ProcessReportData(parameters);
 
-                objDm.DataSource = objDScoupon;
+                objDm.DataSource = objDSReport;
                 objDm.ReportName = "MainReport";
                 objDm.ReportObjectType = ReportObjectType.Table;
                 objDms.Add(objDm);
@@ -66,19 +66,19 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
 
         private IProcessReportData CreateDALInstance()
         {
-            IProcessReportData objDALMasterDetail = null;
+            IProcessReportData objReportDAL = null;
             WMOtherAssestsReportDALFactory objDALfactory = null;
 
             try
             {
                 objDALfactory = new WMOtherAssestsReportDALFactory(dataLibrary);
-                objDALMasterDetail = objDALfactory.GetWMOtherAssestsDAL(WMREOtherAssets.StockLedger);
+                objReportDAL = objDALfactory.GetWMOtherAssestsDAL(WMREOtherAssets.StockLedger);
             }
             catch
             {
                 throw;
             }
-            return objDALMasterDetail;
+            return objReportDAL;
         }
         /// <summary>
         /// Details come from the STLRDetails DAL, using the caller's parameters as given.
