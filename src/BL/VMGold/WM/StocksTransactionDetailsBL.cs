@@ -119,7 +119,7 @@ namespace Bralerio.AppServices.BL.VMGold.WM
             DataAccessIDAL.VMGold.IDEMasterDetailDAL ideMasterDetailDAL = null;
             // Starts false so that a master row which fails validation returns false without
             // saving anything.
-            Boolean iSaved = false;
+            Boolean isSaved = false;
             
             try
             {
@@ -128,9 +128,9 @@ namespace Bralerio.AppServices.BL.VMGold.WM
                 // row that fails validation is never saved.
                 if (ideMasterDetailDAL.ValidateMasterDetail(masterRow))
                 {
-                    iSaved = ideMasterDetailDAL.SaveMasterDetail(masterRow, detailData);
+                    isSaved = ideMasterDetailDAL.SaveMasterDetail(masterRow, detailData);
                 }
-                return iSaved;
+                return isSaved;
             }
             catch
             {

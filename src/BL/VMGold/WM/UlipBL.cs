@@ -101,17 +101,17 @@ namespace Bralerio.AppServices.BL.VMGold.WM
         private DataTable GetUlipData(DataTable dtFinalData)
         {
             DataTable dt = null;
-            DataTable dtGroupBy = null;
-            DataTable dtGroupBy1 = null;
+            DataTable dtdistinctPolicy = null;
+            DataTable dtdistinctFullName = null;
             DataTable dtdistinctFundKey = null;
             DataView dv = null;
             DataRow drNew = null;
             DataRow[] drd;
-            DataRow[] drdGetData = null;
-            DataRow[] drdGetData1 = null;
+            DataRow[] drdPolicyFunds = null;
+            DataRow[] drdMemberPolicies = null;
             DataRow[] drdGetDataSet = null;
-            double dblGroupTotal = 0;
-            double dblCdGroupTotal = 0;
+            double dblGroupPremiumPaid = 0;
+            double dblGroupFundValue = 0;
             double dblMemberPremiumPaid = 0;
             double dblMemberFundvalue = 0;
 
@@ -132,26 +132,26 @@ namespace Bralerio.AppServices.BL.VMGold.WM
                 // The distinct (FundID, PoliKey) pairs produce one output row per fund held in
                 // each policy, whatever the number of source rows.
                 dtdistinctFundKey = dv.ToTable(true, new string[] { "FundID", "PoliKey" });
-                dtGroupBy = dv.ToTable(true, new string[] { "PoliKey", "FullName" });
-                dtGroupBy1 = dv.ToTable(true, new string[] { "FullName" });
+                dtdistinctPolicy = dv.ToTable(true, new string[] { "PoliKey", "FullName" });
+                dtdistinctFullName = dv.ToTable(true, new string[] { "FullName" });
 
                 if (dtFinalData != null && dtFinalData.Rows.Count > 0)
                 {
-                    foreach (DataRow dr1 in dtGroupBy1.Rows)
+                    foreach (DataRow dr1 in dtdistinctFullName.Rows)
                     {
                         dblMemberFundvalue = 0;
                         dblMemberPremiumPaid = 0;
                         // Single quotes are doubled so a name containing an apostrophe still works
                         // inside the Select and Compute filter strings.
                         string fullName = Convert.ToString(dr1["FullName"]).Replace("'", "''");
-                        drdGetData1 = dtGroupBy.Select("FullName='" + fullName + "'");
-                        foreach (DataRow dr2 in drdGetData1)
+                        drdMemberPolicies = dtdistinctPolicy.Select("FullName='" + fullName + "'");
+                        foreach (DataRow dr2 in drdMemberPolicies)
                         {
                             // PoliKey and FundID are joined into the filter text without quotes,
                             // which only works when they are numeric.
-                            drdGetData = dtdistinctFundKey.Select("PoliKey=" + dr2["PoliKey"]);
+                            drdPolicyFunds = dtdistinctFundKey.Select("PoliKey=" + dr2["PoliKey"]);
                             int intRow = 1;
-                            foreach (DataRow dr in drdGetData)
+                            foreach (DataRow dr in drdPolicyFunds)
                             {
                                 // The first fund of a policy imports the whole source row,
                                 // including PremiumPaid. Later funds copy only the fund columns,
@@ -192,16 +192,16 @@ namespace Bralerio.AppServices.BL.VMGold.WM
 
                         // Group totals are added up member by member, so each member's totals must
                         // be complete before being added here.
-                        dblGroupTotal += dblMemberPremiumPaid;
-                        dblCdGroupTotal += dblMemberFundvalue;
+                        dblGroupPremiumPaid += dblMemberPremiumPaid;
+                        dblGroupFundValue += dblMemberFundvalue;
                     }
                 }
                 // The group totals are written only after every member has been processed. When
                 // the input is empty, no rows exist to receive them.
                 foreach (DataRow dr in dt.Rows)
                 {
-                    dr["GroupPremiumPaid"] = dblGroupTotal;
-                    dr["GroupFundValue"] = dblCdGroupTotal;
+                    dr["GroupPremiumPaid"] = dblGroupPremiumPaid;
+                    dr["GroupFundValue"] = dblGroupFundValue;
                 }
             }
             catch

@@ -28,8 +28,8 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
             DataMember dataMember = null;
             IProcessReportData iDAL = null;
             DataSet processedDataSet = null;
-            int paidUpto = 0;
-            int totalPiad = 0;
+            int instalmentAmount = 0;
+            int totalDue = 0;
             int scheType = 0;
 
             try
@@ -70,18 +70,16 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
                                 case 2:
                                     // The total is reset for each row, because the variable is
                                     // declared outside the loop over rows.
-                                    totalPiad = 0;
-                                    // Despite its name, paidUpto holds the per-instalment amount,
-                                    // not a date.
-                                    paidUpto = Convert.ToInt32(dr["IntallmentAmount"]);
+                                    totalDue = 0;
+                                    instalmentAmount = Convert.ToInt32(dr["IntallmentAmount"]);
                                     DateTime investmentDate = Convert.ToDateTime(dr["Invested On"]);
                                     // If PaidUpto is empty, counting starts from the current time.
-                                    DateTime pandDate = DateTime.Now;
+                                    DateTime instalmentDate = DateTime.Now;
                                     DateTime maturityDate = Convert.ToDateTime(dr["Maturity Date"]);
                                     string freq = dr["DepoFreq"].ToString();
                                     if (!string.IsNullOrEmpty(dr["PaidUpto"].ToString()))
                                     {
-                                        pandDate = Convert.ToDateTime(dr["PaidUpto"]);
+                                        instalmentDate = Convert.ToDateTime(dr["PaidUpto"]);
                                     }
 
                                     // Only the frequencies the switch below advances are counted;
@@ -93,24 +91,24 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
                                         // maturity inclusive, adding one instalment each time. For
                                         // example, monthly 1000, paid up to 15 Jan, maturing 15
                                         // Apr: 15 Jan, 15 Feb, 15 Mar and 15 Apr give 4000.
-                                        while (maturityDate >= pandDate.Date)
+                                        while (maturityDate >= instalmentDate.Date)
                                         {
-                                            totalPiad = totalPiad + paidUpto;
+                                            totalDue = totalDue + instalmentAmount;
                                             switch (freq)
                                             {
                                                 case "M":
                                                     // AddMonths clamps to the end of shorter months, so
                                                     // a 31 Jan start moves to 28 or 29 Feb.
-                                                    pandDate = pandDate.AddMonths(1);
+                                                    instalmentDate = instalmentDate.AddMonths(1);
                                                     break;
                                                 case "Q":
-                                                    pandDate = pandDate.AddMonths(3);
+                                                    instalmentDate = instalmentDate.AddMonths(3);
                                                     break;
                                                 case "H":
-                                                    pandDate = pandDate.AddMonths(6);
+                                                    instalmentDate = instalmentDate.AddMonths(6);
                                                     break;
                                                 case "Y":
-                                                    pandDate = pandDate.AddMonths(12);
+                                                    instalmentDate = instalmentDate.AddMonths(12);
                                                     break;
                                             }
                                         }
@@ -118,9 +116,9 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
                                     // The instalment on the paid-up date is already paid, so one
                                     // instalment is subtracted. In the example above, 4000 - 1000
                                     // = 3000 is still due. When none was counted, none is due.
-                                    if (totalPiad > 0)
-                                        totalPiad -= paidUpto;
-                                    dr["RemainingAmount"] = Convert.ToString(totalPiad);
+                                    if (totalDue > 0)
+                                        totalDue -= instalmentAmount;
+                                    dr["RemainingAmount"] = Convert.ToString(totalDue);
                                     break;
                                 default: dr["RemainingAmount"] = "--";
                                     break;

@@ -16,7 +16,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
     #endregion
     #region NLPolicyReportBL Process Data
     /// <summary>
-    /// Process National look data.
+    /// Process non-life policy report data.
     /// </summary>
     public class NLPolicyReportBL
     {

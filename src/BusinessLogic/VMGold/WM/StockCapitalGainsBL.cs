@@ -49,24 +49,24 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
             DataTable objDTCap = null;
             int intDemaAccoID = 0;
             int intMembID = 0;
-            Decimal decTotalAmount = 0;
+            Decimal decTotalSTT = 0;
             Decimal decTotalUnits = 0;
             Decimal decPurcRate = 0;
 
             DataRow[] dataRows;
             DataRow[] drNewrow;
 
-            bool blnSaveNewRata = false;
+            bool blnReuseSaleRow = false;
             DateTime dtConsDate = new DateTime(1900, 01, 01);
             DateTime dtRedeDate = new DateTime(1900, 01, 01);
             DataRow drNew = null;
-            Decimal decReMaterial = 0;
+            Decimal decMatchedSTT = 0;
             Decimal decAmount = 0;
-            ProcessParameters paraParaemeters;
-            DataSet objDSRStransactions = null;
-            DataTable objDTRStransactions = null;
+            ProcessParameters paraParameters;
+            DataSet objDSPurchases = null;
+            DataTable objDTPurchases = null;
             Decimal decAdjUnits;
-            Decimal decTotalRedeemAmount = 0;
+            Decimal decRemainingUnits = 0;
             Decimal decSalRate = 0;
             TimeSpan tsDays;
             Decimal decLongShortTerm;
@@ -84,14 +84,14 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
                 objDTCap.TableName = "StockCapitalGainsData";
                 dsReportdata = new DataSet();
 
-                foreach (DataRow drcoup in objDSReport.Tables["StockCapitalGainsTable"].Rows)
+                foreach (DataRow drSale in objDSReport.Tables["StockCapitalGainsTable"].Rows)
                 {
                     // STT and RedeemUnits arrive as text or null; an empty value counts as zero. A
                     // zero RedeemUnits gives a zero sale rate and matches no purchase lot.
-                    decTotalAmount = String.IsNullOrEmpty(drcoup["STT"].ToString()) ? 0 : Convert.ToDecimal(drcoup["STT"].ToString());
-                    decTotalUnits = String.IsNullOrEmpty(drcoup["RedeemUnits"].ToString()) ? 0 : Convert.ToDecimal(drcoup["RedeemUnits"].ToString());
+                    decTotalSTT = String.IsNullOrEmpty(drSale["STT"].ToString()) ? 0 : Convert.ToDecimal(drSale["STT"].ToString());
+                    decTotalUnits = String.IsNullOrEmpty(drSale["RedeemUnits"].ToString()) ? 0 : Convert.ToDecimal(drSale["RedeemUnits"].ToString());
 
-                    if(drcoup["SaleRate"] ==DBNull.Value || decTotalUnits == 0)
+                    if(drSale["SaleRate"] ==DBNull.Value || decTotalUnits == 0)
                     {
                         decSalRate = 0;
                     }
@@ -100,56 +100,56 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
                         // The sale rate is the total redemption amount per unit, e.g. 10,000 over
                         // 50 units gives 200. The stored SaleRate is only checked for null; its
                         // value is not used.
-                        decSalRate = (Convert.ToDecimal(drcoup["RedeemAmount"]) / decTotalUnits );
+                        decSalRate = (Convert.ToDecimal(drSale["RedeemAmount"]) / decTotalUnits );
                     }
                     
                     // This row copies the sale as it arrives. It is only added to the output if no
                     // purchase lot matches; otherwise the first lot's figures overwrite it.
                     drNew = objDTCap.NewRow();
-                    drNew["TranID"] = drcoup["TranID"];
-                    drNew["MembID"] = drcoup["MembID"];
-                    drNew["ShorName"] = drcoup["ShorName"];
-                    drNew["GrouID"] = drcoup["GrouID"];
-                    drNew["GrouCode"] = drcoup["GrouCode"];
-                    drNew["GrouName"] = drcoup["GrouName"];
-                    drNew["DemaAccoID"] = drcoup["DemaAccoID"];
-                    drNew["DemaAccoNumb"] = drcoup["DemaAccoNumb"];
-                    drNew["RedeemDate"] = drcoup["RedeemDate"];
-                    drNew["RedeemAmount"] = drcoup["RedeemAmount"];
-                    drNew["RedeemUnits"] = drcoup["RedeemUnits"];
-                    drNew["SaleRate"] = drcoup["SaleRate"];
-                    drNew["PurcDate"] = drcoup["PurcDate"];
-                    drNew["Amount"] = drcoup["Amount"];
-                    drNew["PurcUnit"] = drcoup["PurcUnit"];
-                    drNew["PurcRate"] = drcoup["PurcRate"];
-                    drNew["LongTerm"] = drcoup["LongTerm"];
-                    drNew["ShortTerm"] = drcoup["ShortTerm"];
-                    drNew["ScriID"] = drcoup["ScriID"];
-                    drNew["ScriFullName"] = drcoup["ScriFullName"];
-                    drNew["STT"] = drcoup["STT"];
-                    drNew["Days"] = drcoup["Days"];
-                    drNew["MembInde"] = drcoup["MembInde"];
-                    drNew["landLine"] = drcoup["landLine"];
-                    drNew["Mobile"] = drcoup["Mobile"];
-                    drNew["ConsAddr"] = drcoup["ConsAddr"];
-                    drNew["BusiEmai"] = drcoup["BusiEmai"];
-                    drNew["RedeemBrokerage"] = drcoup["RedeemBrokerage"];
+                    drNew["TranID"] = drSale["TranID"];
+                    drNew["MembID"] = drSale["MembID"];
+                    drNew["ShorName"] = drSale["ShorName"];
+                    drNew["GrouID"] = drSale["GrouID"];
+                    drNew["GrouCode"] = drSale["GrouCode"];
+                    drNew["GrouName"] = drSale["GrouName"];
+                    drNew["DemaAccoID"] = drSale["DemaAccoID"];
+                    drNew["DemaAccoNumb"] = drSale["DemaAccoNumb"];
+                    drNew["RedeemDate"] = drSale["RedeemDate"];
+                    drNew["RedeemAmount"] = drSale["RedeemAmount"];
+                    drNew["RedeemUnits"] = drSale["RedeemUnits"];
+                    drNew["SaleRate"] = drSale["SaleRate"];
+                    drNew["PurcDate"] = drSale["PurcDate"];
+                    drNew["Amount"] = drSale["Amount"];
+                    drNew["PurcUnit"] = drSale["PurcUnit"];
+                    drNew["PurcRate"] = drSale["PurcRate"];
+                    drNew["LongTerm"] = drSale["LongTerm"];
+                    drNew["ShortTerm"] = drSale["ShortTerm"];
+                    drNew["ScriID"] = drSale["ScriID"];
+                    drNew["ScriFullName"] = drSale["ScriFullName"];
+                    drNew["STT"] = drSale["STT"];
+                    drNew["Days"] = drSale["Days"];
+                    drNew["MembInde"] = drSale["MembInde"];
+                    drNew["landLine"] = drSale["landLine"];
+                    drNew["Mobile"] = drSale["Mobile"];
+                    drNew["ConsAddr"] = drSale["ConsAddr"];
+                    drNew["BusiEmai"] = drSale["BusiEmai"];
+                    drNew["RedeemBrokerage"] = drSale["RedeemBrokerage"];
                    
                     // Purchases are loaded again only when the member or demat account differs
                     // from the previous sale. Consecutive sales for the same account therefore
                     // share one table, and lots consumed by an earlier sale stay reduced. Rows
                     // must arrive grouped by account for this to hold.
-                    if (intMembID != Convert.ToInt32(drcoup["MembID"]) || intDemaAccoID != Convert.ToInt32(drcoup["DemaAccoID"]))
+                    if (intMembID != Convert.ToInt32(drSale["MembID"]) || intDemaAccoID != Convert.ToInt32(drSale["DemaAccoID"]))
                     {
-                        paraParaemeters = new ProcessParameters();
-                        paraParaemeters.Add(new ProcessParameter("IsInwardData", "1"));
-                        paraParaemeters.Add(new ProcessParameter("DemaAccoID", Convert.ToInt32(drcoup["DemaAccoID"])));
-                        objDSRStransactions = objReportDAL.ProcessReportData(paraParaemeters);
-                        objDTRStransactions = objDSRStransactions.Tables["StockPurchaseData"];
+                        paraParameters = new ProcessParameters();
+                        paraParameters.Add(new ProcessParameter("IsInwardData", "1"));
+                        paraParameters.Add(new ProcessParameter("DemaAccoID", Convert.ToInt32(drSale["DemaAccoID"])));
+                        objDSPurchases = objReportDAL.ProcessReportData(paraParameters);
+                        objDTPurchases = objDSPurchases.Tables["StockPurchaseData"];
                         // BalUnits is the unmatched quantity left in each purchase lot. It is
                         // derived from Units minus adjUnits already recorded on the purchase.
-                        objDTRStransactions.Columns.Add("BalUnits", typeof(decimal));
-                        foreach (DataRow dnrow in objDTRStransactions.Rows)
+                        objDTPurchases.Columns.Add("BalUnits", typeof(decimal));
+                        foreach (DataRow dnrow in objDTPurchases.Rows)
                         {
                             dnrow["BalUnits"] = Convert.ToDecimal(dnrow["Units"]) - Convert.ToDecimal(dnrow["adjUnits"]);
                         }
@@ -157,16 +157,16 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
                     }
                     else
                     {
-                        dataRows = objDTRStransactions.Select("DemaAccoID = " + Convert.ToInt32(drcoup["DemaAccoID"]));
+                        dataRows = objDTPurchases.Select("DemaAccoID = " + Convert.ToInt32(drSale["DemaAccoID"]));
                     }
                     decAmount = 0;
                     decAdjUnits = 0;
-                    decReMaterial = 0;
-                    decTotalRedeemAmount = decTotalUnits;
+                    decMatchedSTT = 0;
+                    decRemainingUnits = decTotalUnits;
 
                     // Lots are taken oldest first by TranDate, so the earliest purchase is matched
                     // first. Lots with no balance left are excluded.
-                    dataRows = objDTRStransactions.Select("DemaAccoID = " + Convert.ToInt32(drcoup["DemaAccoID"]) + " AND  ScriID = " + Convert.ToInt32(drcoup["ScriID"]) + " AND BalUnits > 0 ", "TranDate");
+                    dataRows = objDTPurchases.Select("DemaAccoID = " + Convert.ToInt32(drSale["DemaAccoID"]) + " AND  ScriID = " + Convert.ToInt32(drSale["ScriID"]) + " AND BalUnits > 0 ", "TranDate");
                     foreach (DataRow drow in dataRows)
                     {
                         blnRestricted = false;
@@ -176,19 +176,19 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
                         // up and the units still to match shrink. For example, a 100-unit sale
                         // against lots of 60 and 70 takes 60 and then 40, leaving the second lot
                         // with a balance of 30.
-                        if (Convert.ToDecimal(drow["BalUnits"]) >= decTotalRedeemAmount)
+                        if (Convert.ToDecimal(drow["BalUnits"]) >= decRemainingUnits)
                         {
-                            decAdjUnits = decTotalRedeemAmount;
+                            decAdjUnits = decRemainingUnits;
                             drow["AdjUnits"] = decAdjUnits;
                             drow["BalUnits"] = Convert.ToDecimal(drow["BalUnits"]) - decAdjUnits;
-                            objDTRStransactions.AcceptChanges();
+                            objDTPurchases.AcceptChanges();
                             blnRestricted = true;
                         }
                         else
                         {
                             decAdjUnits = Convert.ToDecimal(drow["BalUnits"]);
                             drow["AdjUnits"] = decAdjUnits;
-                            decTotalRedeemAmount = decTotalRedeemAmount - decAdjUnits;
+                            decRemainingUnits = decRemainingUnits - decAdjUnits;
                             drow["BalUnits"] = 0;
                         }
 
@@ -196,26 +196,26 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
                         {
                             // For the first lot of a sale, the copied sale row is reused and
                             // overwritten. Every later lot gets a fresh row.
-                            if (!blnSaveNewRata)
+                            if (!blnReuseSaleRow)
                             {
                                 drNew = objDTCap.NewRow();
                             }
 
                             dtConsDate = Convert.ToDateTime(Bralerio.Shared.DBLibrary.IsNull(drow["TranDate"], typeof(DateTime), new DateTime(1900, 01, 01)));
-                            dtRedeDate = Convert.ToDateTime(Bralerio.Shared.DBLibrary.IsNull(drcoup["RedeemDate"], typeof(DateTime), new DateTime(1900, 01, 01)));
+                            dtRedeDate = Convert.ToDateTime(Bralerio.Shared.DBLibrary.IsNull(drSale["RedeemDate"], typeof(DateTime), new DateTime(1900, 01, 01)));
                             // The purchase rate is the lot's cost per unit over its full original
                             // quantity, not its remaining balance. A lot with zero Units therefore
                             // throws.
                             decPurcRate = Convert.ToDecimal(drow["Amount"]) / Convert.ToDecimal(drow["Units"]);
-                            drNew["TranID"] = drcoup["TranID"];
-                            drNew["MembID"] = drcoup["MembID"];
-                            drNew["ShorName"] = drcoup["ShorName"];
-                            drNew["GrouID"] = drcoup["GrouID"];
-                            drNew["GrouCode"] = drcoup["GrouCode"];
-                            drNew["GrouName"] = drcoup["GrouName"];
-                            drNew["DemaAccoID"] = drcoup["DemaAccoID"];
-                            drNew["DemaAccoNumb"] = drcoup["DemaAccoNumb"];
-                            drNew["RedeemDate"] = drcoup["RedeemDate"];
+                            drNew["TranID"] = drSale["TranID"];
+                            drNew["MembID"] = drSale["MembID"];
+                            drNew["ShorName"] = drSale["ShorName"];
+                            drNew["GrouID"] = drSale["GrouID"];
+                            drNew["GrouCode"] = drSale["GrouCode"];
+                            drNew["GrouName"] = drSale["GrouName"];
+                            drNew["DemaAccoID"] = drSale["DemaAccoID"];
+                            drNew["DemaAccoNumb"] = drSale["DemaAccoNumb"];
+                            drNew["RedeemDate"] = drSale["RedeemDate"];
                             // Amounts are pro-rated to the matched units. For example, a sale rate
                             // of 200 over 40 units gives 8,000.
                             drNew["RedeemAmount"] = decSalRate * decAdjUnits;
@@ -225,16 +225,16 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
                             drNew["Amount"] = decPurcRate * decAdjUnits;
                             drNew["PurcUnit"] = decAdjUnits;
                             drNew["PurcRate"] = decPurcRate;
-                            drNew["ScriID"] = drcoup["ScriID"];
-                            drNew["ScriFullName"] = drcoup["ScriFullName"];
-                            drNew["STT"] = drcoup["STT"];
+                            drNew["ScriID"] = drSale["ScriID"];
+                            drNew["ScriFullName"] = drSale["ScriFullName"];
+                            drNew["STT"] = drSale["STT"];
                             
-                            drNew["MembInde"] = drcoup["MembInde"];
-                            drNew["landLine"] = drcoup["landLine"];
-                            drNew["Mobile"] = drcoup["Mobile"];
-                            drNew["ConsAddr"] = drcoup["ConsAddr"];
-                            drNew["BusiEmai"] = drcoup["BusiEmai"];
-                            drNew["RedeemBrokerage"] = drcoup["RedeemBrokerage"];
+                            drNew["MembInde"] = drSale["MembInde"];
+                            drNew["landLine"] = drSale["landLine"];
+                            drNew["Mobile"] = drSale["Mobile"];
+                            drNew["ConsAddr"] = drSale["ConsAddr"];
+                            drNew["BusiEmai"] = drSale["BusiEmai"];
+                            drNew["RedeemBrokerage"] = drSale["RedeemBrokerage"];
 
                             tsDays = (dtRedeDate - dtConsDate);
                             drNew["Days"] = tsDays.Days;
@@ -242,7 +242,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
                             // This is the sale STT share for the matched units plus the lot's STT
                             // share for the same units. The result is not written to the output
                             // row.
-                            decReMaterial = (((decTotalAmount / decTotalUnits) * decAdjUnits) + ((Convert.ToDecimal(drow["STT"])/ Convert.ToDecimal(drow["Units"])) * decAdjUnits) );
+                            decMatchedSTT = (((decTotalSTT / decTotalUnits) * decAdjUnits) + ((Convert.ToDecimal(drow["STT"])/ Convert.ToDecimal(drow["Units"])) * decAdjUnits) );
 
 
                             if(decAmount == 0)
@@ -256,7 +256,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
                                 // negative.
                                 decLongShortTerm = decAmount * decAdjUnits;
                             }
-                            tsDays = Convert.ToDateTime(drcoup["RedeemDate"]).Subtract(Convert.ToDateTime(drow["TranDate"]));
+                            tsDays = Convert.ToDateTime(drSale["RedeemDate"]).Subtract(Convert.ToDateTime(drow["TranDate"]));
                             // The holding period counts both the purchase day and the sale day. A
                             // sale 365 days after purchase counts 366 and is long term; one 364
                             // days after counts 365 and stays short term.
@@ -277,18 +277,18 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.WM
                             {
                                 break;
                             }
-                            blnSaveNewRata = false;
+                            blnReuseSaleRow = false;
                         }
                     }
                     if (decAdjUnits == 0)
                     {
                         objDTCap.Rows.Add(drNew);
                     }
-                    intDemaAccoID = Convert.ToInt32(drcoup["DemaAccoID"]);
-                    intMembID = Convert.ToInt32(drcoup["MembID"]);
+                    intDemaAccoID = Convert.ToInt32(drSale["DemaAccoID"]);
+                    intMembID = Convert.ToInt32(drSale["MembID"]);
                     // Setting the flag makes the next sale's first lot reuse that sale's own
                     // copied row, not allocate a new one.
-                    blnSaveNewRata = true;
+                    blnReuseSaleRow = true;
 
                 }
 
