@@ -38,7 +38,7 @@ namespace Bralerio.AppServices.Tests
         {
             BullionBL purchases = new BullionBL(new DataLib());
             DataRow purchase = purchases.GetMasterRow(0);
-            Fill(purchase, "BP-J8", 100m, 7200m);
+            Fill(purchase, "BP-PURCHASE", 100m, 7200m);
             purchase["PurcDate"] = new DateTime(2026, 5, 2);
 
             Assert.True(purchases.SaveMasterDetail(purchase, purchases.GetDetailData(0)));
@@ -54,13 +54,13 @@ namespace Bralerio.AppServices.Tests
         {
             BullionSaleBL sales = new BullionSaleBL(new DataLib());
             DataRow sale = sales.GetMasterRow(0);
-            Fill(sale, "BS-J9", 40m, 7600m);
+            Fill(sale, "BS-SALE", 40m, 7600m);
             sale["SaleDate"] = new DateTime(2026, 9, 14);
 
             Assert.True(sales.SaveMasterDetail(sale, sales.GetDetailData(0)));
 
             DataRow saved = sales.GetMasterRow(sale["BullSaleID"]);
-            Assert.Equal("BS-J9", saved["BillNumb"]);
+            Assert.Equal("BS-SALE", saved["BillNumb"]);
             Assert.Equal(304000m, saved["Amount"]);
         }
     }

@@ -12,11 +12,11 @@ namespace Bralerio.AppServices.Tests
         [Fact]
         public void PolicyReportHoldsThePolicyWithItsPremiums()
         {
-            object member = PolicyTests.SavePolicy("NL-J26")["MembID"];
+            object member = PolicyTests.SavePolicy("NL-EVENT")["MembID"];
 
             DataRow policy = Assert.Single(Database.Report(new NLPolicyReportBL(new DataLib()).ProcessData(Database.Parameters(("MembID", member)))).Rows.Cast<DataRow>());
 
-            Assert.Equal(("NL-J26", 14200m), ((string)policy["PoliNumb"], (decimal)policy["PremiumPaid"]));
+            Assert.Equal(("NL-EVENT", 14200m), ((string)policy["PoliNumb"], (decimal)policy["PremiumPaid"]));
         }
 
         /// <summary>
@@ -33,25 +33,25 @@ namespace Bralerio.AppServices.Tests
         [Fact]
         public void OutstandingEventsAreThoseStillToCome()
         {
-            int member = MemberWithTwoMaturities("Events J27");
+            int member = MemberWithTwoMaturities("Events outstanding");
 
             DataTable events = Database.Report(new OutstandingEventBL(new DataLib()).ProcessData(Database.Parameters(("MembID", member))));
 
-            Assert.Equal(("Deposit maturity", "Events J27 future"), Assert.Single(events.Rows.Cast<DataRow>().Select(row => ((string)row["EventType"], (string)row["RecoNumb"]))));
+            Assert.Equal(("Deposit maturity", "Events outstanding future"), Assert.Single(events.Rows.Cast<DataRow>().Select(row => ((string)row["EventType"], (string)row["RecoNumb"]))));
         }
 
         [Fact]
         public void PortfolioEventsAreThoseInTheRange()
         {
-            int member = MemberWithTwoMaturities("Events J28");
-            FixedTermTests.SaveDeposit(member, 900001, "Events J28 undated", 1000m, 7m, new DateTime(2026, 1, 1), null);
+            int member = MemberWithTwoMaturities("Events portfolio");
+            FixedTermTests.SaveDeposit(member, 900001, "Events portfolio undated", 1000m, 7m, new DateTime(2026, 1, 1), null);
 
             DataTable events = Database.Report(new PortfolioEventReportBL(new DataLib()).ProcessData(Database.Parameters(("MembID", member),
                 ("StartDate", new DateTime(2020, 1, 1)), ("EndDate", new DateTime(2020, 12, 31)))));
             DataTable allEvents = Database.Report(new PortfolioEventReportBL(new DataLib()).ProcessData(Database.Parameters(("MembID", member))));
 
-            Assert.Equal("Events J28 past", Assert.Single(events.Rows.Cast<DataRow>())["RecoNumb"]);
-            Assert.Equal(new object[] { "Events J28 past", "Events J28 future" }, allEvents.Rows.Cast<DataRow>().Select(row => row["RecoNumb"]));
+            Assert.Equal("Events portfolio past", Assert.Single(events.Rows.Cast<DataRow>())["RecoNumb"]);
+            Assert.Equal(new object[] { "Events portfolio past", "Events portfolio future" }, allEvents.Rows.Cast<DataRow>().Select(row => row["RecoNumb"]));
         }
     }
 }

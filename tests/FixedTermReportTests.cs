@@ -14,15 +14,15 @@ namespace Bralerio.AppServices.Tests
         [Fact]
         public void RemainingAmountIsTheInstalmentsStillDueOnARecurringDeposit()
         {
-            int member = Database.AddMember("FT report J23");
+            int member = Database.AddMember("FT report");
             foreach ((string reference, object scheType, object inveScheType, decimal instalment, object frequency, DateTime paidUpto, DateTime matures) in new[]
             {
-                ("J23-M", (object)2, (object)DBNull.Value, 1000m, (object)"M", new DateTime(2026, 1, 15), new DateTime(2026, 4, 15)),
-                ("J23-Q", DBNull.Value, "R", 5000m, "Q", new DateTime(2026, 1, 1), new DateTime(2026, 12, 31)),
-                ("J23-FD", DBNull.Value, DBNull.Value, 0m, "0", new DateTime(2026, 1, 1), new DateTime(2027, 1, 1)),
-                ("J23-NF", 2, DBNull.Value, 1000m, DBNull.Value, new DateTime(2026, 1, 1), new DateTime(2027, 1, 1)),
-                ("J23-EF", 2, DBNull.Value, 1000m, "", new DateTime(2026, 1, 1), new DateTime(2027, 1, 1)),
-                ("J23-PM", 2, DBNull.Value, 1000m, "M", new DateTime(2026, 6, 1), new DateTime(2026, 4, 1))
+                ("FT-M", (object)2, (object)DBNull.Value, 1000m, (object)"M", new DateTime(2026, 1, 15), new DateTime(2026, 4, 15)),
+                ("FT-Q", DBNull.Value, "R", 5000m, "Q", new DateTime(2026, 1, 1), new DateTime(2026, 12, 31)),
+                ("FT-FD", DBNull.Value, DBNull.Value, 0m, "0", new DateTime(2026, 1, 1), new DateTime(2027, 1, 1)),
+                ("FT-NF", 2, DBNull.Value, 1000m, DBNull.Value, new DateTime(2026, 1, 1), new DateTime(2027, 1, 1)),
+                ("FT-EF", 2, DBNull.Value, 1000m, "", new DateTime(2026, 1, 1), new DateTime(2027, 1, 1)),
+                ("FT-PM", 2, DBNull.Value, 1000m, "M", new DateTime(2026, 6, 1), new DateTime(2026, 4, 1))
             })
             {
                 DataRow deposit = FixedTermTests.SaveDeposit(member, 900001, reference, 10000m, 7m, new DateTime(2026, 1, 1), matures);
@@ -38,31 +38,31 @@ namespace Bralerio.AppServices.Tests
 
             // Monthly: 15 Jan to 15 Apr is four instalments, one paid; quarterly: 1 Jan, Apr, Jul
             // and Oct, one paid; with no or an empty frequency, or paid up past maturity, none is due.
-            Assert.Equal(new[] { ("J23-M", "3000"), ("J23-Q", "15000"), ("J23-FD", "--"), ("J23-NF", "0"), ("J23-EF", "0"), ("J23-PM", "0") },
+            Assert.Equal(new[] { ("FT-M", "3000"), ("FT-Q", "15000"), ("FT-FD", "--"), ("FT-NF", "0"), ("FT-EF", "0"), ("FT-PM", "0") },
                 report.Rows.Cast<DataRow>().Select(row => ((string)row["RefeNumb"], (string)row["RemainingAmount"])));
         }
 
         [Fact]
         public void MaturityReportHoldsTheDepositsMaturingInTheRange()
         {
-            int member = Database.AddMember("FT maturity J24");
-            FixedTermTests.SaveDeposit(member, 900001, "J24-IN", 10000m, 8m, new DateTime(2026, 1, 1), new DateTime(2028, 1, 1));
-            FixedTermTests.SaveDeposit(member, 900001, "J24-OUT", 10000m, 8m, new DateTime(2026, 1, 1), new DateTime(2029, 1, 1));
+            int member = Database.AddMember("FT maturity");
+            FixedTermTests.SaveDeposit(member, 900001, "MATURITY-IN", 10000m, 8m, new DateTime(2026, 1, 1), new DateTime(2028, 1, 1));
+            FixedTermTests.SaveDeposit(member, 900001, "MATURITY-OUT", 10000m, 8m, new DateTime(2026, 1, 1), new DateTime(2029, 1, 1));
 
             DataRow deposit = Assert.Single(Database.Report(new FTInvestmentMaturityReportBL(new DataLib()).ProcessData(Database.Parameters(("MembID", member),
                 ("StartDate", new DateTime(2027, 6, 1)), ("EndDate", new DateTime(2028, 6, 1))))).Rows.Cast<DataRow>());
 
-            Assert.Equal(("J24-IN", 11664m), ((string)deposit["RefeNumb"], (decimal)deposit["MatuAmount"]));
+            Assert.Equal(("MATURITY-IN", 11664m), ((string)deposit["RefeNumb"], (decimal)deposit["MatuAmount"]));
         }
 
         [Fact]
         public void MaturityViewGivesAPageInTheOrderAskedAndCountsAll()
         {
             FTInvestmentMaturityTableViewBL view = new FTInvestmentMaturityTableViewBL(new DataLib());
-            int member = Database.AddMember("FT view J25");
+            int member = Database.AddMember("FT view");
             for (int number = 1; number <= 35; number++)
             {
-                FixedTermTests.SaveDeposit(member, 900001, "J25-" + number, number * 100m, 7m, new DateTime(2026, 1, 1), new DateTime(2027, 1, 1));
+                FixedTermTests.SaveDeposit(member, 900001, "VIEW-" + number, number * 100m, 7m, new DateTime(2026, 1, 1), new DateTime(2027, 1, 1));
             }
 
             DataTable page = view.GetTablePageView(Database.DBParameters(("CurrentPage", 2), ("FilterCriteriaTable", Database.FilterCriteria(("MembID", "=", member))),

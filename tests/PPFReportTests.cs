@@ -33,7 +33,7 @@ namespace Bralerio.AppServices.Tests
         public void ChallanListsTheDepositsInstrumentsAndAnUnknownDepositHasNone()
         {
             PPFChallanReportBL challans = new PPFChallanReportBL(new DataLib());
-            object deposit = SaveTransaction(PPFTests.SaveAccount("PPF-J29")["PPFAccoID"], "CH-J29", "D", new DateTime(2026, 4, 5), 1500m, 1000m, 500m);
+            object deposit = SaveTransaction(PPFTests.SaveAccount("PPF-CHALLAN")["PPFAccoID"], "CH-CHALLAN", "D", new DateTime(2026, 4, 5), 1500m, 1000m, 500m);
 
             DataMember challan = Assert.Single(challans.ProcessData(Database.Parameters(("PPFTranID", deposit))));
             Assert.Equal(new object[] { 1000m, 500m }, challan.DataSource.Tables[0].Rows.Cast<DataRow>().Select(row => row["InstAmount"]));
@@ -46,7 +46,7 @@ namespace Bralerio.AppServices.Tests
         [Fact]
         public void PassbookRunsTheBalanceFromTheFirstTransaction()
         {
-            object account = PPFTests.SaveAccount("PPF-J30")["PPFAccoID"];
+            object account = PPFTests.SaveAccount("PPF-PASSBOOK")["PPFAccoID"];
             SaveTransaction(account, "PB-1", "D", new DateTime(2026, 1, 1), 1000m);
             SaveTransaction(account, "PB-2", "W", new DateTime(2026, 2, 1), 300m);
             object interest = SaveTransaction(account, "PB-3", "I", new DateTime(2026, 3, 31), 50m);
@@ -64,19 +64,19 @@ namespace Bralerio.AppServices.Tests
         public void MaturityReportListsCountsAndPagesTheAccountsMaturingInTheRange()
         {
             PPFAccountMaturityReportBL maturities = new PPFAccountMaturityReportBL(new DataLib());
-            DataRow account = PPFTests.SaveAccount("PPF-J31");
-            SaveTransaction(account["PPFAccoID"], "MT-J31", "D", new DateTime(2026, 4, 5), 1500m);
+            DataRow account = PPFTests.SaveAccount("PPF-MATURITY");
+            SaveTransaction(account["PPFAccoID"], "MT-MATURITY", "D", new DateTime(2026, 4, 5), 1500m);
             object member = account["MembID"];
 
             Assert.Equal(1500m, Assert.Single(maturities.GetPPFAccountMaturityReportDetails(Database.DBParameters(("MembID", member),
                 ("StartDate", new DateTime(2036, 1, 1)), ("EndDate", new DateTime(2036, 12, 31)))).Rows.Cast<DataRow>())["Balance"]);
             Assert.Empty(maturities.GetPPFAccountMaturityReportDetails(Database.DBParameters(("MembID", member), ("StartDate", new DateTime(2037, 1, 1)))).Rows);
-            Assert.Equal("MT-J31", Assert.Single(maturities.GetPPFAccountMaturityDetails(Database.DBParameters(("MembID", member))).Rows.Cast<DataRow>())["RefeNumb"]);
+            Assert.Equal("MT-MATURITY", Assert.Single(maturities.GetPPFAccountMaturityDetails(Database.DBParameters(("MembID", member))).Rows.Cast<DataRow>())["RefeNumb"]);
 
             Bralerio.Shared.DBParameters view = Database.DBParameters(("CurrentPage", 1), ("FilterCriteriaTable", Database.FilterCriteria(("MembID", "=", member))),
                 ("IsStructureOnly", false), ("OrderByColumn", "MatuDate"), ("OrderBy", "ASC"));
             DataRow row = Assert.Single(maturities.GetData(view).Rows.Cast<DataRow>());
-            Assert.Equal(("Column1", "PPF-J31"), (row.Table.Columns[0].ColumnName, (string)row["AccoNumb"]));
+            Assert.Equal(("Column1", "PPF-MATURITY"), (row.Table.Columns[0].ColumnName, (string)row["AccoNumb"]));
             Assert.Equal(1, maturities.GetPPFAccountMaturityRecordCount(view));
         }
 
@@ -84,10 +84,10 @@ namespace Bralerio.AppServices.Tests
         public void TransactionReportGivesTheAccountsTransactionsAndTheirInstruments()
         {
             PPFTransactionReportBL report = new PPFTransactionReportBL(new DataLib());
-            object account = PPFTests.SaveAccount("PPF-J32")["PPFAccoID"];
-            SaveTransaction(account, "TR-J32", "D", new DateTime(2026, 4, 5), 1500m, 1000m, 500m);
+            object account = PPFTests.SaveAccount("PPF-TRANSACTION")["PPFAccoID"];
+            SaveTransaction(account, "TR-TRANSACTION", "D", new DateTime(2026, 4, 5), 1500m, 1000m, 500m);
 
-            Assert.Equal("TR-J32", Assert.Single(report.GetPPFTransaction(Database.DBParameters(("PPFAccoID", account))).Rows.Cast<DataRow>())["RefeNumb"]);
+            Assert.Equal("TR-TRANSACTION", Assert.Single(report.GetPPFTransaction(Database.DBParameters(("PPFAccoID", account))).Rows.Cast<DataRow>())["RefeNumb"]);
             Assert.Equal(2, report.GetPPFDetailTrans(Database.DBParameters(("PPFAccoID", account))).Rows.Count);
             Assert.Equal(new object[] { 1000m, 500m }, report.ProcessData(Database.DBParameters(("PPFAccoID", account))).Rows.Cast<DataRow>().Select(row => row["InstAmount"]));
         }

@@ -46,10 +46,10 @@ namespace Bralerio.AppServices.Tests
         public void AccountIsSavedReadBackAndDeleted()
         {
             PPFAccountBL accounts = new PPFAccountBL(new DataLib());
-            object key = SaveAccount("PPF-J2")["PPFAccoID"];
+            object key = SaveAccount("PPF-ACCOUNT")["PPFAccoID"];
 
             DataRow saved = accounts.GetMasterRow(key);
-            Assert.Equal("PPF-J2", saved["AccoNumb"]);
+            Assert.Equal("PPF-ACCOUNT", saved["AccoNumb"]);
             Assert.Equal(new DateTime(2036, 3, 31), saved["MatuDate"]);
             Assert.True(accounts.DeleteMasterDetail(key));
             Assert.Equal(DBNull.Value, accounts.GetMasterRow(key)["PPFAccoID"]);
@@ -59,13 +59,13 @@ namespace Bralerio.AppServices.Tests
         public void IsDuplicateAccountAnswersWhetherAnotherAccountHoldsTheNumber()
         {
             PPFDupAccountBL duplicates = new PPFDupAccountBL(new DataLib());
-            DataRow saved = SaveAccount("PPF-J3");
+            DataRow saved = SaveAccount("PPF-DUPLICATE");
             DataRow another = new PPFAccountBL(new DataLib()).GetMasterRow(0);
 
-            another["AccoNumb"] = "PPF-J3";
+            another["AccoNumb"] = "PPF-DUPLICATE";
             Assert.True(duplicates.IsDuplicateAccount(another));
             Assert.False(duplicates.IsDuplicateAccount(saved));
-            another["AccoNumb"] = "PPF-J3-NEW";
+            another["AccoNumb"] = "PPF-DUPLICATE-NEW";
             Assert.False(duplicates.IsDuplicateAccount(another));
         }
 
@@ -73,7 +73,7 @@ namespace Bralerio.AppServices.Tests
         public void TransactionIsSavedReadBackAndDeleted()
         {
             PPFTransactionBL transactions = new PPFTransactionBL(new DataLib());
-            DataRow deposit = NewTransaction(SaveAccount("PPF-J4")["PPFAccoID"], "CH-J4");
+            DataRow deposit = NewTransaction(SaveAccount("PPF-DEPOSIT")["PPFAccoID"], "CH-DEPOSIT");
             DataSet detail = transactions.GetDetailData(0);
             AddInstrument(detail, "000123", 150000m);
 

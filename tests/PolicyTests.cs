@@ -32,7 +32,7 @@ namespace Bralerio.AppServices.Tests
         public void PolicyIsSavedReadBackAndDeleted()
         {
             NLPolicyBL policies = new NLPolicyBL(new DataLib());
-            object key = SavePolicy("NL-J5")["NLPoliID"];
+            object key = SavePolicy("NL-POLICY")["NLPoliID"];
 
             Assert.Equal(new DateTime(2027, 3, 1), policies.GetMasterRow(key)["RenewDate"]);
             DataRow premium = Assert.Single(policies.GetDetailData(key).Tables["NLPolicyDetail"].Rows.Cast<DataRow>());

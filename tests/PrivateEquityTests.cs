@@ -34,7 +34,7 @@ namespace Bralerio.AppServices.Tests
         public void HoldingAndItsTransactionAreSavedReadBackAndDeleted()
         {
             PrivateEquityTransactionBL equity = new PrivateEquityTransactionBL(new DataLib());
-            object holding = SaveHolding(equity, "Company J11");
+            object holding = SaveHolding(equity, "Company holding");
             SaveTransaction(equity, holding, 500000m);
             DataRow saved = equity.GetMasterRow(holding);
             saved["CurrValue"] = 950000m;

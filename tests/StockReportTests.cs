@@ -25,8 +25,8 @@ namespace Bralerio.AppServices.Tests
         [Fact]
         public void LedgerRunsTheBalanceOfUnitsFromTheFirstTransaction()
         {
-            object account = StockTests.SaveDematAccount("IN300-J18");
-            int scrip = Database.AddScrip("Scrip J18");
+            object account = StockTests.SaveDematAccount("IN300-LEDGER");
+            int scrip = Database.AddScrip("Scrip ledger report");
             Trade(account, scrip, "B", new DateTime(2026, 1, 1), 10m, 1000m);
             Trade(account, scrip, "S", new DateTime(2026, 2, 1), 4m, 480m);
             Trade(account, scrip, "B", new DateTime(2026, 3, 1), 5m, 550m);
@@ -39,8 +39,8 @@ namespace Bralerio.AppServices.Tests
         [Fact]
         public void SaleIsMatchedToLotsOldestFirstAndSplitIntoLongAndShortTerm()
         {
-            object account = StockTests.SaveDematAccount("IN300-J19");
-            int scrip = Database.AddScrip("Scrip J19");
+            object account = StockTests.SaveDematAccount("IN300-GAINS");
+            int scrip = Database.AddScrip("Scrip gains");
             Trade(account, scrip, "B", new DateTime(2025, 1, 1), 60m, 6000m);
             Trade(account, scrip, "B", new DateTime(2025, 6, 1), 70m, 8400m);
             Trade(account, scrip, "S", new DateTime(2026, 1, 1), 100m, 15000m);
@@ -58,8 +58,8 @@ namespace Bralerio.AppServices.Tests
         [Fact]
         public void SaleBeforeStartDateUsesUpLotsAndASaleWithNoLotIsStillReported()
         {
-            object account = StockTests.SaveDematAccount("IN300-J19-NL");
-            int scrip = Database.AddScrip("Scrip J19 no lot");
+            object account = StockTests.SaveDematAccount("IN300-GAINS-NL");
+            int scrip = Database.AddScrip("Scrip gains no lot");
             Trade(account, scrip, "B", new DateTime(2025, 1, 1), 50m, 5000m);
             Trade(account, scrip, "S", new DateTime(2025, 3, 1), 50m, 5500m);
             Trade(account, scrip, "S", new DateTime(2025, 9, 1), 20m, 2400m);
@@ -73,8 +73,8 @@ namespace Bralerio.AppServices.Tests
         [Fact]
         public void ValuationHoldsUnitsBoughtLessSoldAtTheLatestPriceOnTheDate()
         {
-            object account = StockTests.SaveDematAccount("IN300-J20");
-            int scrip = Database.AddScrip("Scrip J20");
+            object account = StockTests.SaveDematAccount("IN300-VALUATION");
+            int scrip = Database.AddScrip("Scrip valuation");
             Trade(account, scrip, "B", new DateTime(2026, 1, 1), 100m, 1000m);
             Trade(account, scrip, "S", new DateTime(2026, 4, 1), 30m, 330m);
             foreach ((DateTime date, decimal price) in new[] { (new DateTime(2026, 1, 1), 10m), (new DateTime(2026, 6, 1), 12m), (new DateTime(2026, 12, 1), 15m) })
@@ -92,22 +92,22 @@ namespace Bralerio.AppServices.Tests
         [Fact]
         public void BullionReportHoldsThePurchasesAndSalesInTheRange()
         {
-            int member = Database.AddMember("Bullion J21");
-            BullionTests.SaveBill(member, false, "J21-1", new DateTime(2025, 12, 31), 10m, 70m);
-            BullionTests.SaveBill(member, false, "J21-2", new DateTime(2026, 1, 5), 20m, 72m);
-            BullionTests.SaveBill(member, true, "J21-3", new DateTime(2026, 2, 5), 5m, 75m);
+            int member = Database.AddMember("Bullion report");
+            BullionTests.SaveBill(member, false, "BILL-1", new DateTime(2025, 12, 31), 10m, 70m);
+            BullionTests.SaveBill(member, false, "BILL-2", new DateTime(2026, 1, 5), 20m, 72m);
+            BullionTests.SaveBill(member, true, "BILL-3", new DateTime(2026, 2, 5), 5m, 75m);
 
             DataTable bills = Database.Report(new BullionTransactionReportBL(new DataLib()).ProcessData(
                 Database.Parameters(("MembID", member), ("StartDate", new DateTime(2026, 1, 1)), ("EndDate", new DateTime(2026, 12, 31)))));
 
-            Assert.Equal(new object[] { "J21-2", "J21-3" }, bills.Rows.Cast<DataRow>().Select(row => row["BillNumb"]));
+            Assert.Equal(new object[] { "BILL-2", "BILL-3" }, bills.Rows.Cast<DataRow>().Select(row => row["BillNumb"]));
         }
 
         [Fact]
         public void PrivateEquityValuationHoldsWhatWasInvestedAndTheValue()
         {
             PrivateEquityTransactionBL equity = new PrivateEquityTransactionBL(new DataLib());
-            object holding = PrivateEquityTests.SaveHolding(equity, "Company J22");
+            object holding = PrivateEquityTests.SaveHolding(equity, "Company valuation");
             PrivateEquityTests.SaveTransaction(equity, holding, 500000m);
             PrivateEquityTests.SaveTransaction(equity, holding, 200000m);
 

@@ -38,20 +38,20 @@ namespace Bralerio.AppServices.Tests
         public void DematAccountIsSavedUpdatedAndReadBack()
         {
             DematAccountBL accounts = new DematAccountBL(new DataLib());
-            object key = SaveDematAccount("IN300-J7");
+            object key = SaveDematAccount("IN300-ACCOUNT");
 
             DataRow saved = accounts.GetMasterRow(key);
-            Assert.Equal("IN300-J7", saved["DemaAccoNumb"]);
-            saved["DPName"] = "Depository J7";
+            Assert.Equal("IN300-ACCOUNT", saved["DemaAccoNumb"]);
+            saved["DPName"] = "Depository renamed";
             Assert.True(accounts.SaveMaster(saved));
-            Assert.Equal("Depository J7", accounts.GetMasterRow(key)["DPName"]);
+            Assert.Equal("Depository renamed", accounts.GetMasterRow(key)["DPName"]);
         }
 
         [Fact]
         public void StockTransactionIsSavedReadBackAndDeleted()
         {
             StocksTransactionDetailsBL trades = new StocksTransactionDetailsBL(new DataLib());
-            DataRow buy = NewTrade(SaveDematAccount("IN300-J6"), Database.AddScrip("Scrip J6"), "CN-J6", "B", new DateTime(2026, 1, 5), 70m, 10500m);
+            DataRow buy = NewTrade(SaveDematAccount("IN300-TRADE"), Database.AddScrip("Scrip trade"), "CN-TRADE", "B", new DateTime(2026, 1, 5), 70m, 10500m);
 
             Assert.True(trades.SaveMasterDetail(buy, trades.GetDetailData(0)));
 

@@ -38,9 +38,9 @@ namespace Bralerio.AppServices.Tests
         [Fact]
         public void ReportCarriesMemberAndGroupTotals()
         {
-            int group = Database.AddGroup("ULIP J12");
-            int first = Database.AddMember("ULIP J12 A", group);
-            int second = Database.AddMember("ULIP J12 B", group);
+            int group = Database.AddGroup("ULIP group");
+            int first = Database.AddMember("ULIP group A", group);
+            int second = Database.AddMember("ULIP group B", group);
             SavePolicy(first, 1000m, (10m, 20m), (5m, 30m));
             SavePolicy(first, 500m, (4m, 25m), (2m, 50m));
             SavePolicy(second, 2000m, (100m, 1m), (1m, 100m));
@@ -55,7 +55,7 @@ namespace Bralerio.AppServices.Tests
             // A: premiums 1000 + 500, funds 200 + 150 + 100 + 100; B: 2000 + 300, 100 + 100 + 30 + 70.
             foreach (DataRow row in report.Rows)
             {
-                bool isFirst = (string)row["FullName"] == "ULIP J12 A";
+                bool isFirst = (string)row["FullName"] == "ULIP group A";
                 Assert.Equal(isFirst ? 1500d : 2300d, row["MemberPremiumPaid"]);
                 Assert.Equal(isFirst ? 550d : 300d, row["MemberFundValue"]);
                 Assert.Equal(3800d, row["GroupPremiumPaid"]);
